@@ -21,4 +21,5 @@ public class ADExternalHandleDef
     /// </summary>
     public delegate void calleeCollectAD(string strEvent, string source, string unit, string reason = "", double loadSec = -1, long game = -1, long fcnt = 0, long ftotal = 0, string scene = "", string group = "");
     public delegate void calleeMainThread(Action action);
+    public delegate void calleeFetchNative2Show(GameObject nativeAd);
 }

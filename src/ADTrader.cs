@@ -4,7 +4,6 @@
  * callbacks they receive, so a caller waiting on a close or a video result gets none.
  */
 using UnityEngine;
-using TomLib;
 
 public class ADTrader
 {

@@ -57,7 +57,7 @@ public class GameAnalytics
     }
 
     //统计所有会员购买的次数和真实收入总战
-    public void SendPurchaseEvent(string purchaseId, float purchaseNum, long goldNum)
+    public void SendPurchaseEvent(string purchaseId, float purchaseNum, long goldNum = 0)
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("id", purchaseId);

@@ -190,6 +190,7 @@ public class GameInit : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             Debug.Log("====>GameInit.Update===");
+            Message.Send(MsgType.ESCAPE_PRESSED);
         }
     }
 }

@@ -84,7 +84,7 @@ public class GameUIWindow : WindowExtend
         _gameUIFrame.pgsRun.imgHead.x = _gameUIFrame.pgsRun.width * _runPercent;
 
         if (SettleModel.Inst.stageTemplet.worldType != WorldType.GUIDE
-            && StageAchieveManager.inst.GetAchieveStateByIndex(1) != StageAchieveState.INVALID)        // 是否有足球
+            && StageAchieveManager.inst.GetAchieveStateByIndex(1) != AchieveState.INVALID)        // 是否有足球
         {
             _gameUIFrame.iconSoccer.visible = true;
             _gameUIFrame.txtSoccerProgress.visible = true;

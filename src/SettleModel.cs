@@ -1,10 +1,5 @@
 using DG;
 
-public class ReliveStruct
-{
-    public float[] arrPos;                      // 复活点
-    public uint sceneId;                        // 复活node在的场景id
-}
 
 public class SettleModel
 {

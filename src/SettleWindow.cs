@@ -1,4 +1,3 @@
-using GameData;
 using FairyGUI;
 using System.Collections.Generic;
 using UnityEngine;
@@ -291,7 +290,7 @@ public class SettleWindow : WindowExtend
             int reward = SettleModel.Inst.GetCoinReward();
             _frmSettleMenu.doubleCoin.txtCoin.text = reward.ToString();
             CharModel.inst.AddGold(reward);
-            _frmSettleMenu.doubleCoin.GetTransition("jinbi").Play(1, 1f);
+            _frmSettleMenu.doubleCoin.GetTransition("jinbi").Play(1, 1f, null);
             _frmSettleMenu.btnWatchDouble.enabled = false;
         }
     }

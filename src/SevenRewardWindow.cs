@@ -1,6 +1,5 @@
 using FairyGUI;
 using UnityEngine;
-using GameData;
 
 public class SevenRewardWindow : WindowExtend
 {

@@ -1,5 +1,4 @@
 using FairyGUI;
-using GameData;
 using UI.Lobby;
 using UnityEngine;
 

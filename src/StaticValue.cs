@@ -3,6 +3,7 @@ public enum AchieveState
     GET,
     NOT_GET,
     LOCK,
+    INVALID,
 }
 
 public enum AchieveType
@@ -48,7 +49,7 @@ public enum EvaluateState
 /// </summary>
 public enum FadeInType
 {
-    None,
+    NoFade,
     ScaleIn,
     UpIn,
     DownIn,
@@ -61,7 +62,7 @@ public enum FadeInType
 /// </summary>
 public enum FadeOutType
 {
-    None,
+    NoFade,
     ScaleOut,
     UpOut,
     DownOut,
@@ -115,6 +116,7 @@ public enum GOODS_TYPE
 
 public enum GameName
 {
+    Scene_Invalid = -1,
     CHAMELEON = 0,//变色龙
 }
 

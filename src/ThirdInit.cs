@@ -3,7 +3,6 @@
  * the store and hooks Unity's log event; the _isThirdSdkInit flag turns later calls into no-ops.
  * OnFirebaseInitComplete passes RmtCfgDef.defaultCfg to RmtCfg and then starts the ad agent.
  */
-using AdBroker;
 using FairyGUI;
 using UnityEngine;
 

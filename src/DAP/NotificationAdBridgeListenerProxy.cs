@@ -13,7 +13,7 @@ namespace DAP
         }
         //JNI调用
         void result(AndroidJavaObject adResult) {  
-        Loom.QueueOnMainThread(() => {
+        UnityMainThreadDispatcher.Instance().Enqueue(() => {
             bool isImpressed = adResult.Call<bool>("isSuccessfulView");
             bool isCtaClicked = adResult.Call<bool>("isCallToActionClicked");
             // With no callback set, the result is dropped.

@@ -10,6 +10,18 @@ namespace UI.Lobby
 {
     public class UIRatingCom : FairyGUI.GComponent
     {
+        private enum StateControl
+        {
+            A,
+            A_ANIM,
+            S,
+            S_ANIM,
+            SS,
+            SS_ANIM,
+            SSS,
+            SSS_ANIM,
+        }
+
         public FairyGUI.Controller cState;
         public FairyGUI.Transition A;
         public FairyGUI.Transition S;
