@@ -65,7 +65,7 @@ namespace FairyGUI
         private NGraphics _graphics;
 
         internal GameObject gameObject;
-        public Transform cachedTransform;
+        public Transform cachedTransform { get; private set; }
 
         public DisplayObject()
         {
@@ -159,6 +159,12 @@ namespace FairyGUI
     public class StageCamera : MonoBehaviour
     {
         public static Camera main;
+
+        // the stage camera is made with the stage
+        static StageCamera()
+        {
+            Stage stage = Stage.inst;
+        }
     }
 
     public class Stage : Container

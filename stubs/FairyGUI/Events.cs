@@ -22,27 +22,16 @@ namespace FairyGUI
     public class EventContext
     {
         public object data;
-
-        // the owner of the listener that fired
-        internal EventDispatcher sender;
     }
 
     public class EventListener
     {
-        private readonly EventDispatcher _owner;
-        private readonly string _type;
         // EventCallback0 and EventCallback1 delegates, in the order added
         private readonly List<Delegate> _callbacks = new List<Delegate>();
 
+        // owner and type name are not needed here
         public EventListener(EventDispatcher owner, string type)
         {
-            _owner = owner;
-            _type = type;
-        }
-
-        internal string type
-        {
-            get { return _type; }
         }
 
         public void Add(EventCallback1 callback)
@@ -79,7 +68,6 @@ namespace FairyGUI
             }
             EventContext context = new EventContext();
             context.data = data;
-            context.sender = _owner;
             // a copy, so a listener may add, remove or clear while this runs
             foreach (Delegate d in _callbacks.ToArray())
             {

@@ -17,7 +17,7 @@ namespace FairyGUI
         // index of the first item in view, moved by ScrollToView
         internal int _firstInView;
 
-        public int apexIndex;
+        public int apexIndex { get; set; }
 
         public GComponent()
         {

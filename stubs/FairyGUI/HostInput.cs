@@ -5,7 +5,8 @@ namespace FairyGUI
     public static class HostInput
     {
         // A click as a touch on the object would give: nothing when the object or one of its parents
-        // is hidden, untouchable or disabled; else a window with bringToFontOnClick comes to the
+        // is hidden, untouchable or disabled, or when a shown modal window lies above it (its modal
+        // layer takes the touch); else a window with bringToFontOnClick comes to the
         // front, the object's onClick fires, and when it lies inside an item of a list, that list
         // selects the item and fires onClickItem with the item as data.
         public static void Click(GObject obj)
@@ -16,6 +17,11 @@ namespace FairyGUI
                 {
                     return;
                 }
+            }
+
+            if (UnderModalWindow(obj))
+            {
+                return;
             }
 
             for (GObject p = obj; p != null; p = p.parent)
@@ -42,6 +48,31 @@ namespace FairyGUI
                 }
                 item = p;
             }
+        }
+
+        // whether a modal window above the object's top-level ancestor covers it
+        private static bool UnderModalWindow(GObject obj)
+        {
+            GObject top = obj;
+            while (top.parent != null && !(top.parent is GRoot))
+            {
+                top = top.parent;
+            }
+            GRoot root = top.parent as GRoot;
+            if (root == null)
+            {
+                return false;
+            }
+            GObject[] children = root.GetChildren();
+            for (int i = root.GetChildIndex(top) + 1; i < children.Length; i++)
+            {
+                Window win = children[i] as Window;
+                if (win != null && win.modal && win.visible)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

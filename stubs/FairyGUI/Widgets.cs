@@ -7,13 +7,13 @@ namespace FairyGUI
 {
     public class GImage : GObject
     {
-        public Color color = Color.white;
-        public float fillAmount = 1f;
+        public Color color { get; set; } = Color.white;
+        public float fillAmount { get; set; } = 1f;
     }
 
     public class GTextField : GObject
     {
-        public Color color = Color.black;
+        public Color color { get; set; } = Color.black;
     }
 
     public class GRichTextField : GTextField
@@ -22,8 +22,8 @@ namespace FairyGUI
 
     public class GLoader : GObject
     {
-        public string url;
-        public Color color = Color.white;
+        public string url { get; set; }
+        public Color color { get; set; } = Color.white;
     }
 
     public class GGroup : GObject
@@ -34,7 +34,7 @@ namespace FairyGUI
     {
         private DisplayObject _nativeObject;
 
-        public Color color = Color.white;
+        public Color color { get; set; } = Color.white;
 
         public GGraph()
         {
@@ -80,7 +80,7 @@ namespace FairyGUI
     {
         private string _title;
 
-        public bool selected;
+        public bool selected { get; set; }
 
         public string title
         {
@@ -137,7 +137,7 @@ namespace FairyGUI
 
     public class GProgressBar : GComponent
     {
-        public double value;
+        public double value { get; set; }
     }
 
     // A plain list: numItems makes that many items from the default item and renders each by

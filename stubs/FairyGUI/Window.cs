@@ -76,8 +76,8 @@ namespace FairyGUI
         private bool _inited;
         private bool _loading;
 
-        public bool modal;
-        public bool bringToFontOnClick;
+        public bool modal { get; set; }
+        public bool bringToFontOnClick { get; set; }
 
         public Window()
         {

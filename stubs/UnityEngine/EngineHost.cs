@@ -18,7 +18,6 @@ namespace UnityEngine
         private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly List<Object> _destroyQueue = new List<Object>();
         private static readonly List<KeyValuePair<string, AsyncOperation>> _loads = new List<KeyValuePair<string, AsyncOperation>>();
-        private static readonly List<AsyncOperation> _nextFrameOps = new List<AsyncOperation>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
         private static float _fixedAccum;
         internal static int _frame;
@@ -45,12 +44,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = step;
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
-
-            foreach (AsyncOperation op in _nextFrameOps)
-            {
-                op.isDone = true;
-            }
-            _nextFrameOps.Clear();
 
             RunStarts();
             if (Time.fixedDeltaTime > 0f)
@@ -289,6 +282,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
+                body.velocity = body.velocity + body._pendingVelocity;
+                body._pendingVelocity = Vector3.zero;
                 if (body.useGravity)
                 {
                     body.velocity = body.velocity + Physics.gravity * dt;
@@ -536,12 +531,6 @@ namespace UnityEngine
                 load.Value.isDone = true;
                 ProcessDestroys();
             }
-        }
-
-        // done at the start of the next frame
-        internal static void CompleteNextFrame(AsyncOperation op)
-        {
-            _nextFrameOps.Add(op);
         }
     }
 

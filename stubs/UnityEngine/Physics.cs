@@ -43,17 +43,12 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool useGravity { get; set; } = true;
+        // forces are applied at the next physics step, as in the engine
+        internal Vector3 _pendingVelocity;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.VelocityChange)
-            {
-                velocity = velocity + force;
-            }
-            else
-            {
-                velocity = velocity + force * Time.fixedDeltaTime;
-            }
+            _pendingVelocity = _pendingVelocity + (mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime);
         }
 
         public void Sleep()

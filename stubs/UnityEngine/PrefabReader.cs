@@ -17,8 +17,9 @@
 //   other loaded assemblies. type="Transform" sets the object's own Transform (localPosition, localEulerAngles,
 //   localScale). Other attributes set fields or properties of that name (public or private).
 // - Field: name = field or property; value = bool, int, float, double, string, enum by name, Vector2 "x,y",
-//   Vector3 "x,y,z", Color "r,g,b,a"; or ref = the name of an object of the same tree (the GameObject, its
-//   Transform, or its component of the field's type).
+//   Vector3 "x,y,z", Color "r,g,b,a", Material (a blank material of that name, one per value written); or
+//   ref = the name of an object of the same tree (the GameObject, its Transform, or its component of the
+//   field's type); for a List field, names separated by ',' give the list.
 // The template is kept inactive outside the scene (no Awake); Instantiate makes the live copies, whose root
 // takes the file's "active" flag.
 using System;
@@ -49,8 +50,13 @@ namespace UnityEngine
             GameObject root = ReadObject(doc.DocumentElement, refs);
             foreach (PendingRef r in refs)
             {
-                GameObject found = FindByName(root, r.objectName);
                 Type memberType = MemberType(r.target.GetType(), r.member);
+                if (memberType != null && memberType.IsGenericType && memberType.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    SetMember(r.target, r.member, RefList(root, file, r, memberType));
+                    continue;
+                }
+                GameObject found = FindByName(root, r.objectName);
                 if (found == null || memberType == null)
                 {
                     Debug.LogWarning("Prefab " + file + ": reference " + r.member + " -> " + r.objectName + " not found");
@@ -68,6 +74,25 @@ namespace UnityEngine
                 SetMember(r.target, r.member, value);
             }
             return root;
+        }
+
+        // a List field: one element per name
+        private static System.Collections.IList RefList(GameObject root, string file, PendingRef r, Type listType)
+        {
+            Type itemType = listType.GetGenericArguments()[0];
+            System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(listType);
+            foreach (string name in r.objectName.Split(','))
+            {
+                GameObject found = FindByName(root, name.Trim());
+                object item = found == null ? null : (itemType == typeof(GameObject) ? found : (object)found.GetComponentOfType(itemType));
+                if (item == null)
+                {
+                    Debug.LogWarning("Prefab " + file + ": reference " + r.member + " -> " + name + " not found");
+                    continue;
+                }
+                list.Add(item);
+            }
+            return list;
         }
 
         private static GameObject ReadObject(XmlElement el, List<PendingRef> refs)
@@ -280,6 +305,10 @@ namespace UnityEngine
             if (type.IsEnum)
             {
                 return Enum.Parse(type, text);
+            }
+            if (type == typeof(Material))
+            {
+                return new Material { name = text };
             }
             float[] n = Array.ConvertAll(text.Split(','), s => float.Parse(s.Trim(), inv));
             if (type == typeof(Vector2))

@@ -67,9 +67,8 @@ namespace UnityEngine
         // done on the next frame
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
-            ResourceRequest request = new ResourceRequest { asset = Load<T>(path) };
-            EngineHost.CompleteNextFrame(request);
-            return request;
+            // the file is read at once, so the request is done when it is made
+            return new ResourceRequest { asset = Load<T>(path), isDone = true };
         }
 
         private static Object Load(string path, Type type)

@@ -1,0 +1,129 @@
+/*
+ * The host's part of the engine: builds the scenes, whose assets are not in the project, from the
+ * game's own components. The stage is one placeholder, a stand-in for the missing level assets
+ * and not a level: a start, the runner rig, one platform of each colour, a ball, a relive
+ * checkpoint and the end sign.
+ */
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        EngineHost.RegisterScene(SceneName.LOBBY, BuildLobby);
+        EngineHost.RegisterScene(SceneName.SCENE_LOAD, () => Make<LoadSceneManager>("LoadSceneManager"));
+        StageTempletData.Init();
+        foreach (StageTemplet templet in StageTempletData.lstData)
+        {
+            EngineHost.RegisterScene(templet.sceneFileName, BuildStage);
+        }
+    }
+
+    static void BuildLobby()
+    {
+        Make<GameInit>("GameInit");
+        Make<SceneManagerExtend>("SceneManagerExtend");
+        Make<AdAgent>("AdAgent");
+        Make<UmengManager>("UmengManager");
+        Make<UnityMainThreadDispatcher>("UnityMainThreadDispatcher");
+        Make<ColorInit>("ColorInit", c =>
+        {
+            c.colorA = new Color(1f, 0.25f, 0.25f, 1f);
+            c.colorB = new Color(0.25f, 0.5f, 1f, 1f);
+            c.matA = new Material(new Shader("Standard")) { color = c.colorA };
+            c.matB = new Material(new Shader("Standard")) { color = c.colorB };
+        });
+        Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
+        GameObject blackCamera = Make<Camera>("BlackCamera").gameObject;
+        blackCamera.SetActive(false);
+        Make<LobbyInit>("LobbyInit", c => c.blackCamara = blackCamera);
+        Make<LobbyPlayerRoot>("LobbyPlayerRoot");
+        Make<LobbyHitHandle>("LobbyHitHandle");
+    }
+
+    static void BuildStage()
+    {
+        Make<Transform>("StartPos").gameObject.tag = "StartPos";
+
+        // the runner rig, built inactive so that its inspector values are set before Awake
+        GameObject rig = new GameObject("Runner");
+        rig.SetActive(false);
+        rig.layer = LayerMask.NameToLayer("Player");
+        Runner runner = rig.AddComponent<Runner>();
+        runner.gravity = -30f;
+        runner.normalSpeed = 10f;
+        runner.switchColorAddSpeed = 4f;
+        runner.lightningSpeedUp = 6f;
+        runner.jumpSpeed = 12f;
+        runner.jumpHoldSpeed = 20f;
+        rig.AddComponent<Rigidbody>();
+        rig.AddComponent<SphereCollider>().radius = 0.5f;
+        rig.AddComponent<Animator>();
+        GameObject smoke = Child(rig, "Rsmoke");
+        foreach (string name in new string[] { "smoke", "smoke_yingwu", "smoke_nvwu" })
+        {
+            Child(smoke, name).AddComponent<ParticleSystem>().gameObject.SetActive(false);
+        }
+        GameObject camera = Child(rig, "Camera");
+        camera.tag = "MainCamera";
+        camera.transform.localPosition = new Vector3(-6f, 4f, -10f);
+        runner.playerCamera = camera.AddComponent<Camera>();
+        camera.AddComponent<Animator>();
+        camera.AddComponent<CameraFollow>().followTarget = rig;
+        rig.SetActive(true);
+
+        Make<SceneObjManager>("SceneObjManager");
+        Platform<CubeA>("CubeA", 10f);
+        Platform<CubeB>("CubeB", 20f);
+        Make<RewardItem>("RewardItem", c =>
+        {
+            c.itemType = RewardItemType.SPHERE;
+            c.gameObject.tag = "RewardItem";
+            Trigger(c, 30f);
+        });
+        Make<ReliveCheckPoint>("ReliveCheckPoint", c =>
+        {
+            c.relivePos = c.transform;
+            Trigger(c, 40f);
+        });
+        Make<EndSign>("EndSign", c => Trigger(c, 100f));
+    }
+
+    // an object of the scene with one component, whose values are set before its Awake
+    static T Make<T>(string name, Action<T> setup = null) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        T component = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
+        if (setup != null)
+        {
+            setup(component);
+        }
+        go.SetActive(true);
+        return component;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    static void Platform<T>(string name, float x) where T : MonoBehaviour
+    {
+        Make<T>(name, c =>
+        {
+            c.gameObject.AddComponent<MeshRenderer>();
+            c.gameObject.AddComponent<BoxCollider>();
+            c.transform.position = new Vector3(x, -1f, 0f);
+        });
+    }
+
+    static void Trigger(Component c, float x)
+    {
+        c.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        c.transform.position = new Vector3(x, 0f, 0f);
+    }
+}

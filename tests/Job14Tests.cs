@@ -1,0 +1,138 @@
+// Job 14: goals and unlocking (StageAchieveManager over Message, StageModel records and points).
+using System;
+using UnityEngine;
+using Xunit;
+
+public class Job14Tests
+{
+    // the stage a run is on, as a stage card sets it, then the runner's start (Runner.StartHandle);
+    // the goal handlers are registered once a process, as GameInit does
+    static StageAchieveManager Start(StageTemplet t)
+    {
+        SettleModel.Inst.isTryFree = false;
+        SettleModel.Inst.SetCurrentLevel(t);
+        StageAchieveManager m = StageAchieveManager.inst;
+        m.OnStartRun();
+        if (m.GetLevelTargerCnt() > 0)
+        {
+            Message.Send(MsgType.HIT_REWARD_ITEM);
+            if (m.GetAchieve(1).GetProgressValue() == 0)
+            {
+                m.Init();
+            }
+            m.OnStartRun();
+        }
+        return m;
+    }
+
+    // a run: balls picked up, colour changes, then the end sign's COMPLETE_STAGE
+    static StageAchieveManager Run(StageTemplet t, int balls, int changes)
+    {
+        StageAchieveManager m = Start(t);
+        for (int i = 0; i < balls; i++)
+        {
+            Message.Send(MsgType.HIT_REWARD_ITEM);
+        }
+        for (int i = 0; i < changes; i++)
+        {
+            Message.Send(MsgType.RUNNER_CHANGE_COLOR);
+        }
+        Message.Send(MsgType.COMPLETE_STAGE);
+        return m;
+    }
+
+    // what the end sign saves after the goals are counted (SceneObjManager.OnHitEnd)
+    static StageRecord Save(StageTemplet t, StageAchieveManager m)
+    {
+        SettleModel.Inst.SetFinishTime(99f);
+        m.CalSettleReward();
+        StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, m.IsAchieveComplete(0), m.IsAchieveComplete(1), m.IsAchieveComplete(2));
+        return StageModel.inst.GetRecord(t.worldType, t.stageId);
+    }
+
+    // the first stage with goals and no record yet (brazil-1 in a fresh process)
+    static int FreshStage()
+    {
+        if (StageTempletData.lstData == null)
+        {
+            TempletTool.InitTemplet();
+        }
+        return StageTempletData.lstData.FindIndex(s => s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null);
+    }
+
+    [Fact]
+    public void Job14_RunsKeepGoalsWithTheRecordAndPointsUnlockTheNextStage()
+    {
+        int i = FreshStage();
+        StageTemplet t = StageTempletData.lstData[i], next = StageTempletData.lstData[i + 1];
+        uint points = StageModel.inst.achievePoint;
+        Assert.False(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
+
+        // first run: finish and all balls; the colour goal is locked, though no colour was changed
+        StageAchieveManager m = Run(t, t.sphereNum, 0);
+        Assert.Equal(AchieveState.LOCK, m.GetAchieveStateByIndex(2));
+        StageRecord r = Save(t, m);
+        Assert.True(r.achieve1Complete && r.achieve2Complete && !r.achieve3Complete);
+        Assert.Equal(points + 2, StageModel.inst.achievePoint);
+        Assert.Equal(GameDefine.ratingA_Coins + GameDefine.achieve1_Coins + GameDefine.achieve2_Coins, SettleModel.Inst.GetCoinReward());
+        Assert.True(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
+
+        // next run: the balls already earned are taken away; finishing without a colour change
+        // earns the colour goal, paid alone
+        m = Run(t, 0, 0);
+        Assert.Contains(RewardItemType.SPHERE, m.DestoryItemTypes());
+        Assert.Equal(AchieveState.NOT_GET, m.GetAchieveStateByIndex(2));
+        Assert.True(Save(t, m).achieve3Complete);
+        Assert.Equal(points + 3, StageModel.inst.achievePoint);
+        Assert.Equal(GameDefine.achieve3_Coins, SettleModel.Inst.GetCoinReward());
+
+        // the next start loads the same record and points from PlayerPrefs
+        StageModel loaded = (StageModel)Activator.CreateInstance(typeof(StageModel), true);
+        Assert.True(loaded.GetRecord(t.worldType, t.stageId).achieve3Complete);
+        Assert.Equal(points + 3, loaded.achievePoint);
+    }
+
+    [Fact]
+    public void Job14_GoalRules_ShortBallsColourChangeReliveAndGuide()
+    {
+        int i = FreshStage();
+        StageTemplet t = StageTempletData.lstData[i];
+        // one ball short: finished, ball goal missed, colour goal locked
+        StageAchieveManager m = Run(t, t.sphereNum - 1, 0);
+        Assert.True(m.IsAchieveComplete(0));
+        Assert.False(m.IsAchieveComplete(1));
+        Assert.False(m.IsAchieveComplete(2));
+
+        // a checkpoint keeps the counts; the restart from it adds them back
+        m = Start(t);
+        Message.Send(MsgType.HIT_REWARD_ITEM);
+        Message.Send(MsgType.HIT_REWARD_ITEM);
+        ReliveStruct saved = new ReliveStruct();
+        Message.Send(MsgType.HIT_RELIVE_POS, saved);
+        Assert.Equal(2, saved.getRewards);
+        m.OnStartRun();
+        m.RecoverTarget(saved);
+        Assert.Equal(2, m.GetAchieve(1).GetProgressValue());
+
+        // a free try keeps nothing at a checkpoint
+        SettleModel.Inst.isTryFree = true;
+        ReliveStruct free = new ReliveStruct();
+        Message.Send(MsgType.HIT_RELIVE_POS, free);
+        Assert.Equal(0, free.getRewards);
+        SettleModel.Inst.isTryFree = false;
+
+        // with the first two goals kept, one colour change fails the open colour goal
+        StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, true, true, false);
+        m = Run(t, t.sphereNum, 1);
+        Assert.Equal(AchieveState.NOT_GET, m.GetAchieveStateByIndex(2));
+        Assert.False(m.IsAchieveComplete(2));
+
+        // a guide stage has no goals and pays nothing
+        StageTemplet guide = StageTempletData.GetTemplet(WorldType.GUIDE, 1);
+        SettleModel.Inst.SetCoinReward(-1);
+        m = Start(guide);
+        Assert.Equal(0, m.GetLevelTargerCnt());
+        m.CalSettleReward();
+        Assert.Equal(-1, SettleModel.Inst.GetCoinReward());
+    }
+}

@@ -1,0 +1,288 @@
+// Job 30: helpers (CharTool, WindowManager, UBB text, mail and store links, country code, timers,
+// main-thread dispatch, UI particles, image effects, camera follow).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading.Tasks;
+using FairyGUI;
+using UnityEngine;
+using Xunit;
+
+public class Job30Tests
+{
+    enum TestWindowId { REENTRANT }
+
+    // a window that calls back while it opens (OnInit) and while it closes (OnHide)
+    class ReentrantWindow : WindowExtend
+    {
+        public static Action onInit, onHide;
+
+        protected override void OnInit()
+        {
+            base.OnInit();
+            Action a = onInit;
+            onInit = null;
+            if (a != null) a();
+        }
+
+        protected override void OnHide()
+        {
+            Action a = onHide;
+            onHide = null;
+            if (a != null) a();
+            base.OnHide();
+        }
+    }
+
+    static void Windows()
+    {
+        UITool.LoadUIPackage("Common");
+        UITool.LoadUIPackage("Lobby");
+        UITool.LoadUIPackage("Chameleon");
+        WinTool.RegisteWindows();
+        WindowManager.Register(TestWindowId.REENTRANT, "Common", typeof(UI.Common.CommonBinder), typeof(UI.Common.UIConfirmWindow), typeof(ReentrantWindow), false);
+    }
+
+    static void Frames(float seconds, Func<bool> until = null)
+    {
+        float step = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30f;
+        for (float t = 0; t < seconds && (until == null || !until()); t += step)
+        {
+            EngineHost.RunFrame();
+        }
+    }
+
+    static void Remove(params GameObject[] objects)
+    {
+        foreach (GameObject go in objects)
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+        EngineHost.RunFrame();
+    }
+
+    [Fact]
+    public void Job30_CharToolPaysThenPlaysTheRewardWindowThenCallsBack()
+    {
+        Windows();
+        int gold = CharModel.inst.gold, lives = CharModel.inst.reliveCount, refreshed = 0;
+        bool paid = false, lived = false;
+        Action<object> onRefresh = o => refreshed++;
+        Message.AddListener(MsgType.LB_REFRESH_GOLD, onRefresh);
+
+        CharTool.AddGold(100, () => paid = true);
+        Assert.Equal(gold + 100, CharModel.inst.gold);
+        Assert.True(WindowManager.IsOpened(WindowId.REWARD_ANI));
+        Assert.False(paid);
+        Frames(10, () => paid);
+        Assert.Equal(1, refreshed);
+        Assert.False(WindowManager.IsOpened(WindowId.REWARD_ANI));
+
+        CharTool.AddRelive(5, () => lived = true);
+        Frames(10, () => lived);
+        Assert.Equal(lives + 5, CharModel.inst.reliveCount);
+        CharTool.UseGold(100);
+        Assert.Equal(gold, CharModel.inst.gold);
+        Assert.Equal(2, refreshed);
+        Message.RemoveListener(MsgType.LB_REFRESH_GOLD, onRefresh);
+    }
+
+    [Fact]
+    public void Job30_WindowManagerRefusesAWindowThatIsOpeningOrClosing()
+    {
+        Windows();
+        TestWindowId id = TestWindowId.REENTRANT;
+        // opened or closed while it opens: refused, one window stays open
+        bool again = false;
+        ReentrantWindow.onInit = () => { WindowManager.Open(id, () => again = true); WindowManager.Close(id); };
+        WindowManager.Open(id);
+        Assert.Single(WindowManager.GetWindows(id));
+        Assert.True(WindowManager.IsOpened(id) && !WindowManager.IsOpening(id));
+        Assert.True(WindowManager.GetWindow(id).isShowing);
+        WindowManager.Open(id);
+        Assert.Single(WindowManager.GetWindows(id));
+
+        // opened or closed while it closes: refused; once closed it opens again
+        ReentrantWindow.onHide = () => { WindowManager.Open(id, () => again = true); WindowManager.Close(id); };
+        WindowManager.Close(id);
+        Assert.False(again);
+        Assert.Empty(WindowManager.GetWindows(id));
+        Assert.False(WindowManager.IsOpened(id) || WindowManager.IsClosing(id));
+        WindowManager.Open(id);
+        Assert.True(WindowManager.GetWindow(id).isShowing);
+        WindowManager.Close(id);
+        Assert.Empty(WindowManager.GetWindows(id));
+    }
+
+    [Fact]
+    public void Job30_UbbBrTagAndColourText()
+    {
+        FairyGUI.Utils.UBBParser parser = new MyUBBParser();
+        Assert.Equal("a<br>b", parser.Parse("a[br]b"));
+        Assert.Equal("a<br>b", parser.Parse("a[br][/br]b"));
+        Assert.Equal("[color=#f00]x[/color]", TextTool.FormatUbbColorText("x", "#f00"));
+        Assert.Equal("[color=#f00,#00f,#f00,#00f]Hi[/color]", TextTool.FormatUbbGradientText("Hi", "#f00", "#00f"));
+    }
+
+    [Fact]
+    public void Job30_MailAndStoreLinksAndCountryCode()
+    {
+        List<string> urls = new List<string>();
+        Application.LogCallback hook = (text, stack, type) => { if (text.StartsWith("OpenURL: ")) urls.Add(text.Substring(9)); };
+        Application.logMessageReceived += hook;
+        // as the rate-us window's mail button
+        EmailTool.SendEmailCross("feedback@mail.example", EmailTool.EmailSubject(), EmailTool.EmailBody("bad jump"));
+        AppTool.OpenScorePage();
+        Application.logMessageReceived -= hook;
+        Assert.StartsWith("mailto:feedback@mail.example?subject=", urls[0]);
+        Assert.Contains("&body=bad%20jump", urls[0]);
+        Assert.DoesNotContain(" ", urls[0]);
+        Assert.DoesNotContain("+", urls[0]);
+        Assert.StartsWith("market://details?id=", urls[1]);
+
+        // no device locale here: the fixed code falls back to the system language
+        CultureInfo culture = CultureInfo.CurrentUICulture;
+        CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+        Assert.Equal("", LocalUtil.CurCountryCode);
+        Assert.Equal("RU", LocalUtil.CurFixedCountryCode);
+        CultureInfo.CurrentUICulture = culture;
+    }
+
+    [Fact]
+    public void Job30_ActiveTimeCounterLeavesPausesOut()
+    {
+        ActiveTimeCounter c = ActiveTimeCounter.inst;
+        uint id = c.CreateTimeCounter();
+        EngineHost.RunFrame();
+        c.TimeStart(id);
+        float run = 0;
+        for (int i = 0; i < 2; i++)
+        {
+            float from = Time.time;
+            Frames(0.2f);
+            c.TimePause(id);
+            run += Time.time - from;
+            Frames(0.2f);
+            c.TimePause(id);
+            c.TimeContinue(id);
+            c.TimeContinue(id);
+            Assert.Equal(run, c.GetTime(id), 4);
+        }
+        c.RemoveTimeCounter(id);
+        Assert.Equal(0f, c.GetTime(id));
+    }
+
+    [Fact]
+    public void Job30_TimeManagerOneShotRepeatAndRemove()
+    {
+        int once = 0, every = 0, removed = 0;
+        Action byCallback = () => removed++;
+        TimeManager.Add(0.1f, () => once++);
+        uint id = TimeManager.Add(0.1f, () => every++, true);
+        TimeManager.Add(0.1f, byCallback);
+        TimeManager.Add(0.2f, byCallback, true);
+        TimeManager.Remove(byCallback, true);
+        Frames(1f);
+        Assert.Equal(1, once);
+        Assert.InRange(every, 8, 10);
+        Assert.Equal(0, removed);
+        TimeManager.Remove(id);
+        int count = every;
+        Frames(0.5f);
+        Assert.Equal(count, every);
+    }
+
+    [Fact]
+    public void Job30_DispatcherRunsWorkFromAnotherThreadOnTheFrame()
+    {
+        if (!UnityMainThreadDispatcher.Exists())
+        {
+            new GameObject("Dispatcher").AddComponent<UnityMainThreadDispatcher>();
+        }
+        int ran = -1;
+        Task.Run(() => UnityMainThreadDispatcher.Instance().Enqueue(() => ran = Environment.CurrentManagedThreadId)).Wait();
+        Assert.Equal(-1, ran);
+        EngineHost.RunFrame();
+        Assert.Equal(Environment.CurrentManagedThreadId, ran);
+    }
+
+    [Fact]
+    public void Job30_UIParticlesEndDisposeAndFly()
+    {
+        GameObject fx = new GameObject("fx");
+        ParticleSystem.MainModule main = fx.AddComponent<ParticleSystem>().main;
+        main.loop = false;
+        main.duration = 0.5f;
+        main.startLifetime = 0.2f;
+        bool ended = false, looped = false, flew = false;
+        UIParticle p = UIParticleTool.PlayParticle(fx, Vector3.zero, () => ended = true);
+        GameObject copy = p.particle;
+        Assert.True(copy.GetComponent<ParticleSystem>().isPlaying);
+        Frames(2f, () => ended);
+        EngineHost.RunFrame();
+        Assert.True(ended && copy == null);
+
+        UIParticleTool.FlyParticle(fx, new List<Vector3> { Vector3.zero, new Vector3(50, 80, 0), new Vector3(100, 100, 0) }, 0.3f, null, () => flew = true);
+        main.loop = true;
+        UIParticle endless = UIParticleTool.PlayParticle(fx, GRoot.inst, Vector2.zero, true, -1, () => looped = true);
+        Frames(1f);
+        Assert.True(flew);
+        Assert.False(looped);
+        endless.Dispose();
+        Remove(fx);
+    }
+
+    [Fact]
+    public void Job30_ImageEffectsOnACameraAndTheTextFilter()
+    {
+        GameObject blurCam = new GameObject("blurCam"), dofCam = new GameObject("dofCam");
+        GaussianBlur blur = blurCam.AddComponent<GaussianBlur>();
+        Camera cam = blurCam.GetComponent<Camera>();
+        blurCam.SendMessage("OnPreRender");
+        Assert.Null(cam.targetTexture);
+        blur.shader = new Shader("blur");
+        blurCam.SendMessage("OnPreRender");
+        Assert.Equal(Screen.width >> blur.downSample, cam.targetTexture.width);
+        blurCam.SendMessage("OnPostRender");
+        Assert.Null(cam.targetTexture);
+
+        Camera dofCamera = dofCam.AddComponent<Camera>();
+        MyDepthOfField dof = dofCam.AddComponent<MyDepthOfField>();
+        EngineHost.RunFrame();
+        Assert.Equal(DepthTextureMode.Depth, dofCamera.depthTextureMode);
+        Assert.False(dof.enabled);
+        Remove(blurCam, dofCam);
+
+        GTextField field = new GTextField();
+        Material own = field.displayObject.material;
+        TextBlendTextureFilter filter = new TextBlendTextureFilter(null);
+        filter.target = field.displayObject;
+        Assert.NotSame(own, field.displayObject.material);
+        filter.Update();
+        filter.Dispose();
+        Assert.Same(own, field.displayObject.material);
+    }
+
+    [Fact]
+    public void Job30_CameraFollowOffsetsOnSpeedUpAndShakesBackOnDeath()
+    {
+        GameObject runner = new GameObject("runner"), camera = new GameObject("followCam");
+        camera.transform.parent = runner.transform;
+        camera.transform.localPosition = new Vector3(-5, 2, 0);
+        Animator animator = camera.AddComponent<Animator>();
+        camera.AddComponent<CameraFollow>().followTarget = runner;
+        EngineHost.RunFrame();
+        Assert.False(animator.enabled);
+        RunnerModel.inst.Reset();
+        RunnerModel.inst.isLightningSpeedUp = true;
+        Frames(1f);
+        Assert.Equal(-9f, camera.transform.localPosition.x, 2);
+        Message.Send(MsgType.RUNNER_DEAD);
+        Frames(0.2f);
+        Assert.Equal(new Vector3(-5, 2, 0), camera.transform.localPosition);
+        Message.Send(MsgType.HIT_END);
+        Assert.True(animator.enabled);
+        RunnerModel.inst.Reset();
+        Remove(runner);
+    }
+}
