@@ -16,19 +16,14 @@ public class NoneChageColor : StageAchieve {
     }
 
     /// <summary>
-    /// LOCK always fails, and NOT_GET returns the stored flag without looking at progress; only in
-    /// GET is it recomputed, so one change (progress 1) makes it false.
+    /// LOCK always fails; otherwise it is worked out from the run, so one change (progress 1)
+    /// makes it false.
     /// </summary>
     public override bool IsComplete()
     {
         if (state == AchieveState.LOCK)
         {
             return false;
-        }
-
-        if (state == AchieveState.NOT_GET)
-        {
-            return _isComplete;
         }
 
         _isComplete = _progress == 0;

@@ -1,7 +1,7 @@
 /*
  * Modal settings dialog. The sound button mirrors SoundTool's mute state: a click only flips mute,
  * and the button is redrawn when MUTE_UPDATE arrives. The language button is labelled with the
- * current language but hidden; clicking it would open the language window and close this one.
+ * current language; clicking it opens the language window and closes this one.
  */
 using UnityEngine;
 using FairyGUI;
@@ -42,8 +42,6 @@ public class SettingWindow : WindowExtend
     void InitView()
     {
         _uiPanel.btnLangue.title = LangueDef.GetLangueName(LangueModel.inst.langueCode);
-
-        _uiPanel.btnLangue.visible = false;
 
         RefreshSound();
     }

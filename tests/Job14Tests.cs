@@ -6,32 +6,32 @@ using Xunit;
 public class Job14Tests
 {
     // the stage a run is on, as a stage card sets it, then the runner's start (Runner.StartHandle);
-    // the goal handlers are registered once a process, as GameInit does
+    // the goal handlers were registered by GameInit when TestSetup started the game
     static StageAchieveManager Start(StageTemplet t)
     {
         SettleModel.Inst.isTryFree = false;
         SettleModel.Inst.SetCurrentLevel(t);
-        StageAchieveManager m = StageAchieveManager.inst;
-        m.OnStartRun();
-        if (m.GetLevelTargerCnt() > 0)
-        {
-            Message.Send(MsgType.HIT_REWARD_ITEM);
-            if (m.GetAchieve(1).GetProgressValue() == 0)
-            {
-                m.Init();
-            }
-            m.OnStartRun();
-        }
-        return m;
+        StageAchieveManager.inst.OnStartRun();
+        return StageAchieveManager.inst;
     }
 
-    // a run: balls picked up, colour changes, then the end sign's COMPLETE_STAGE
-    static StageAchieveManager Run(StageTemplet t, int balls, int changes)
+    // a ball's contact, as the physics engine reports it to RewardItem
+    static void HitBall()
+    {
+        GameObject ball = new GameObject("ball");
+        ball.AddComponent<RewardItem>().itemType = RewardItemType.SPHERE;
+        ball.SendMessage("OnTriggerEnter");
+    }
+
+    // a run: the stage's balls (but `missing`; none once the ball goal is kept, as they are taken
+    // away), colour changes, then the end sign's COMPLETE_STAGE
+    static StageAchieveManager Run(StageTemplet t, int missing, int changes)
     {
         StageAchieveManager m = Start(t);
+        int balls = m.IsAchieveComplete(1) ? 0 : t.sphereNum - missing;
         for (int i = 0; i < balls; i++)
         {
-            Message.Send(MsgType.HIT_REWARD_ITEM);
+            HitBall();
         }
         for (int i = 0; i < changes; i++)
         {
@@ -69,7 +69,7 @@ public class Job14Tests
         Assert.False(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
 
         // first run: finish and all balls; the colour goal is locked, though no colour was changed
-        StageAchieveManager m = Run(t, t.sphereNum, 0);
+        StageAchieveManager m = Run(t, 0, 0);
         Assert.Equal(AchieveState.LOCK, m.GetAchieveStateByIndex(2));
         StageRecord r = Save(t, m);
         Assert.True(r.achieve1Complete && r.achieve2Complete && !r.achieve3Complete);
@@ -98,16 +98,16 @@ public class Job14Tests
         int i = FreshStage();
         StageTemplet t = StageTempletData.lstData[i];
         // one ball short: finished, ball goal missed, colour goal locked
-        StageAchieveManager m = Run(t, t.sphereNum - 1, 0);
+        StageAchieveManager m = Run(t, 1, 0);
         Assert.True(m.IsAchieveComplete(0));
         Assert.False(m.IsAchieveComplete(1));
         Assert.False(m.IsAchieveComplete(2));
 
         // a checkpoint keeps the counts; the restart from it adds them back
         m = Start(t);
-        Message.Send(MsgType.HIT_REWARD_ITEM);
-        Message.Send(MsgType.HIT_REWARD_ITEM);
-        ReliveStruct saved = new ReliveStruct();
+        HitBall();
+        HitBall();
+        ReliveStruct kept = SettleModel.Inst.reliveStruct, saved = new ReliveStruct();
         Message.Send(MsgType.HIT_RELIVE_POS, saved);
         Assert.Equal(2, saved.getRewards);
         m.OnStartRun();
@@ -120,10 +120,11 @@ public class Job14Tests
         Message.Send(MsgType.HIT_RELIVE_POS, free);
         Assert.Equal(0, free.getRewards);
         SettleModel.Inst.isTryFree = false;
+        SettleModel.Inst.reliveStruct = kept;
 
         // with the first two goals kept, one colour change fails the open colour goal
         StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, true, true, false);
-        m = Run(t, t.sphereNum, 1);
+        m = Run(t, 0, 1);
         Assert.Equal(AchieveState.NOT_GET, m.GetAchieveStateByIndex(2));
         Assert.False(m.IsAchieveComplete(2));
 
