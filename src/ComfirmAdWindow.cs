@@ -1,8 +1,8 @@
 /*
  * Modal dialog that asks for an ad before entering a stage. Confirm asks the Android KdTool class
  * through getBlack. A result of 0 shows a native toast and leaves the window open. Any other
- * result counts as a finished video: the window closes and LobbyUtility.EnterStage runs. The close
- * button only dismisses the window.
+ * result counts as a finished video: the window closes and the stage is entered as a free try. The
+ * close button only dismisses the window.
  */
 using UnityEngine;
 using FairyGUI;
@@ -82,7 +82,7 @@ public class ComfirmAdWindow : WindowExtend
         if (rwd)
         {
             WindowManager.Close(this.windowId);
-            LobbyUtility.EnterStage();
+            LobbyUtility.EnterStage(null, true);
         }
     }
     /// <summary>

@@ -52,5 +52,11 @@ public sealed class Game{
     {
         // state is passed to the reward window as its only open argument.
         WindowManager.Open(WindowId.REWARD_ANI,null, state);
+
+        RewardAni win = WindowManager.GetWindow(WindowId.REWARD_ANI) as RewardAni;
+        win.onPlayComplete.Add(() =>
+        {
+            if(onPlayComplete != null) { onPlayComplete(); }
+        });
     }
 }

@@ -25,10 +25,16 @@ public class RateUsWindow : WindowExtend
 
 	protected override void OnInit()
 	{
+		base.OnInit();
+		_uiPanel = contentPane as UIRateUsFrame;
+		InitView();
+		InitControl();
 	}
 	
 	protected override void OnShown()
 	{
+		base.OnShown();
+		OnFadeIn();
 	}
 
 	void InitView()
@@ -84,7 +90,9 @@ public class RateUsWindow : WindowExtend
 
 	void OnRateClick(EventContext context)
 	{
-		Debug.Log("====>RateUsWindow.OnRateClick");
+		OnCloseBtnClick();
+		CheckEvaluate.RateUs();
+		AppTool.OpenScorePage();
 	}
 
 	void OnStarClick(EventContext context)

@@ -88,6 +88,10 @@ public class SettleWindow : WindowExtend
         SetAchieveState(_frmSettleMenu.comAchive1, AchieveState.NOT_GET);
         SetAchieveState(_frmSettleMenu.comAchive2, AchieveState.NOT_GET);
         SetAchieveState(_frmSettleMenu.comAchive3, AchieveState.LOCK);
+        if (record == null)     // a free try of a stage not passed yet: no record
+        {
+            return;
+        }
 
         if (record.achieve1Complete && !backup.achieve1)
         {

@@ -189,7 +189,7 @@ public class ShopReliveWindow : WindowExtend
     {
         if (re.Equals("zjzaddrelive"))
         {
-            CharTool.AddRelive(10);
+            CharTool.AddRelive(20);
         }
     }
 }

@@ -1,0 +1,22 @@
+// Job 20: the reward animation window (lives or coins), then its callback.
+using UI.Lobby;
+using Xunit;
+
+public class Job20Tests
+{
+    [Fact]
+    public void Job20_RewardAnimationPlaysThenCallsBack()
+    {
+        UiPlay.Lobby();
+        foreach (int state in new[] { RewardAni.STATE_RELIVE, RewardAni.STATE_COIN })
+        {
+            int calls = 0;
+            Game.PlayRewardAni(state, () => calls++);
+            Assert.Equal(state == RewardAni.STATE_RELIVE ? "relive" : "coin", UiPlay.Pane<UIRewardAnimationCom>(WindowId.REWARD_ANI).ctrlState.selectedPage);
+            Assert.Equal(0, calls);
+            HostCommands.Wait(1f);
+            Assert.Equal(1, calls);
+            Assert.Null(WindowManager.GetWindow(WindowId.REWARD_ANI));
+        }
+    }
+}
