@@ -29,7 +29,7 @@ public static class HostCommands
                 GObject obj = Find(arg);
                 if (obj == null)
                 {
-                    return "no object " + arg;
+                    return "no object " + arg + "\n";
                 }
                 HostInput.Click(obj);
                 break;
@@ -47,7 +47,7 @@ public static class HostCommands
                 GameObject target = EngineHost.Find(arg);
                 if (runner == null || target == null)
                 {
-                    return "no runner or no object " + arg;
+                    return "no runner or no object " + arg + "\n";
                 }
                 EngineHost.Contact(runner.gameObject, target);
                 break;
@@ -55,7 +55,7 @@ public static class HostCommands
                 Wait(float.Parse(arg, CultureInfo.InvariantCulture));
                 return string.Empty;
             default:
-                return "commands: ui, click PATH, touch left|right, key escape, hit NAME, wait SECONDS, quit";
+                return "commands: ui, click PATH, touch left|right, key escape, hit NAME, wait SECONDS, quit\n";
         }
         Wait(SETTLE_SECONDS);
         return string.Empty;

@@ -10,7 +10,7 @@ public class Job04Tests
     [Fact]
     public void Job04_CardsLockedUnplayedAndPlayed_ScrolledToTheNewlyUnlockedStage()
     {
-        UiPlay.PassGuide();
+        Play.Lobby();
         List<StageTemplet> stages = StageTempletData.lstData;
         int p = stages.FindIndex(s => s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null);
         StageTemplet played = stages[p], next = stages[p + 1], last = stages[stages.Count - 1];
@@ -21,7 +21,7 @@ public class Job04Tests
         StageModel.inst._unlockStage.Add(newest.stageId);   // as the points that just unlocked it leave it
         LobbyModel.inst.lastStageIndex = 0;                 // nothing played since the start
 
-        GList list = UiPlay.Lobby().levelListHolder.lstLevel;
+        GList list = Play.Lobby().levelListHolder.lstLevel;
         Assert.Equal(stages.Count, list.numItems);
         UICardCom Card(StageTemplet t) => ((UIStageCardRender)list.GetChildAt(stages.IndexOf(t))).comCard;
         for (int i = 0; i < stages.Count; i++)

@@ -10,7 +10,7 @@ public class Job15Tests
     public void Job15_ShopVideoGivesGoldFiveTimesADay()
     {
         UiPlay.NewDay();
-        UiPlay.Lobby();
+        Play.Lobby();
         UiPlay.Click("btnShop");
         UIShopFrame shop = UiPlay.Pane<UIShopFrame>(WindowId.SHOP);
         Assert.Equal(1, shop.lstGoods.numItems);

@@ -9,7 +9,7 @@ public class Job16Tests
     public void Job16_GoldCounterOpensTheGoldShop_VideoForGold()
     {
         UiPlay.NewDay();
-        UISelectLevel lobby = UiPlay.Lobby();
+        UISelectLevel lobby = Play.Lobby();
         UiPlay.Click("comGoldVal/btnAddGold");
         UIShopGoldFrame shop = UiPlay.Pane<UIShopGoldFrame>(WindowId.SHOP_GOLD);
         Assert.Equal(string.Format(GameText.SHOP_TIPS_5, 5), shop.btnViewAd.txtVideoNum.text);

@@ -9,7 +9,7 @@ public class Job17Tests
     [Fact]
     public void Job17_LivesCounterOpensTheLivesShop_BuyWithGoldOrVideo()
     {
-        UISelectLevel lobby = UiPlay.Lobby();
+        UISelectLevel lobby = Play.Lobby();
         CharModel.inst.UseGold(CharModel.inst.gold);
         CharModel.inst.AddGold(300);
         UiPlay.Click("comLifeVal/btnAddLife");

@@ -11,7 +11,7 @@ public class Job18Tests
     public void Job18_RunnerShop_BuySelectAndEarnRunners()
     {
         CharModel.inst.ChangePlayer(1);
-        UiPlay.Lobby();
+        Play.Lobby();
         WindowManager.Open(WindowId.SHOP_RUNNER);
         HostCommands.Wait(1f);
         UIShopRunnerFrame shop = UiPlay.Pane<UIShopRunnerFrame>(WindowId.SHOP_RUNNER);

@@ -17,7 +17,7 @@ public class Job19Tests
     [Fact]
     public void Job19_SignInDayCardsRewardsAndTheDaySevenRunner()
     {
-        UiPlay.Lobby();
+        Play.Lobby();
         foreach (int day in new[] { 2, 3 })
         {
             UISevenReward view = OpenOnDay(day);

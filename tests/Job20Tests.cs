@@ -7,7 +7,7 @@ public class Job20Tests
     [Fact]
     public void Job20_RewardAnimationPlaysThenCallsBack()
     {
-        UiPlay.Lobby();
+        Play.Lobby();
         foreach (int state in new[] { RewardAni.STATE_RELIVE, RewardAni.STATE_COIN })
         {
             int calls = 0;

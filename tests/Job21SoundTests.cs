@@ -11,7 +11,7 @@ public class Job21SoundTests
     [Fact]
     public void Job21_SoundSwitch_MutedNothingPlays_KeptInPrefs()
     {
-        UiPlay.Lobby();
+        Play.Lobby();
         if (SoundTool.inst.IsMute())
         {
             SoundTool.inst.SwitchMute();

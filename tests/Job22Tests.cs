@@ -44,10 +44,10 @@ public class Job22Tests
     public void Job22_PromptAfterThreeClears_StarsThenRate()
     {
         Clears(2);
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         Assert.Null(Prompt());
         DailyDataModel.inst.SetDailyPassLevelNum();
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         UIRateUsFrame view = Prompt();
         Assert.False(view.btnRate.visible);
         Assert.True(view.imgFinger.visible);
@@ -64,7 +64,7 @@ public class Job22Tests
         Assert.Equal(EvaluateState.ALREADY_EVALUATE, CheckEvaluate.evaluateState);
         Assert.Contains("market://details?id=com.example.color.run", urls);
         Assert.Null(Prompt());
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         Assert.Null(Prompt());
     }
 
@@ -72,7 +72,7 @@ public class Job22Tests
     public void Job22_RefusedAsksAgainAfterThreeDays_MailFeedback()
     {
         Clears(3);
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         UiPlay.Click("btnClose");
         Assert.Null(Prompt());
         Assert.Equal(EvaluateState.REFUSE_EVALUATE, CheckEvaluate.evaluateState);
@@ -80,11 +80,11 @@ public class Job22Tests
         // the check at start: two days later nothing, after three days the prompt again
         PlayerPrefs.SetString("REFUSE_EVALUATE_TIME", (TimeTool.GetUtcSecond() - 2 * 86400u).ToString());
         CheckEvaluate.CheckRetaUsState();
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         Assert.Null(Prompt());
         PlayerPrefs.SetString("REFUSE_EVALUATE_TIME", (TimeTool.GetUtcSecond() - 3 * 86400u - 10u).ToString());
         CheckEvaluate.CheckRetaUsState();
-        UiPlay.Lobby(true);
+        Play.Lobby(true);
         Assert.NotNull(Prompt());
 
         Assert.Contains(UrlsOpenedBy("btnSendMail"), u => u.StartsWith("mailto:"));

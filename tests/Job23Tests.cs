@@ -8,7 +8,7 @@ public class Job23Tests
     [Fact]
     public void Job23_AskConfirmAndAdConfirm()
     {
-        UiPlay.Lobby();
+        Play.Lobby();
         int confirmed = 0, cancelled = 0;
         foreach (string button in new[] { "btnCancel", "btnConfirm" })
         {
@@ -26,7 +26,7 @@ public class Job23Tests
         Assert.Null(UiPlay.Pane<UIConfirmWindow>(WindowId.CONFIRM));
 
         // as a card of a locked stage opens it: closing only dismisses, confirming is a free try
-        StageTemplet stage = StageTempletData.lstData[StageTempletData.lstData.Count - 1];
+        StageTemplet stage = StageTempletData.lstData.FindLast(s => StageModel.inst.GetRecord(s.worldType, s.stageId) == null);
         SettleModel.Inst.SetCurrentLevel(stage);
         WindowManager.Open(WindowId.COMFIRM_AD, new object[] { GameText.COMMON_2 });
         Assert.Equal(GameText.COMMON_2, UiPlay.Pane<UIConfirmAdWindow>(WindowId.COMFIRM_AD).txtContent.text);

@@ -8,7 +8,7 @@ public class Job24Tests
     [Fact]
     public void Job24_CountersFollowGoldAndLives()
     {
-        UISelectLevel lobby = UiPlay.Lobby();
+        UISelectLevel lobby = Play.Lobby();
         UiPlay.Click("btnShop");
         UIShopFrame shop = UiPlay.Pane<UIShopFrame>(WindowId.SHOP);
 

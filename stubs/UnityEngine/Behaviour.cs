@@ -116,6 +116,8 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
+        // stand-in only: the frame that asked for it
+        internal int _frame;
     }
 
     public class PropertyAttribute : Attribute

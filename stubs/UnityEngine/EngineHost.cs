@@ -501,17 +501,18 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return null;
             }
-            AsyncOperation op = new AsyncOperation();
+            AsyncOperation op = new AsyncOperation { _frame = _frame };
             _loads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
             return op;
         }
 
         private static void ProcessLoads()
         {
-            while (_loads.Count > 0)
+            // a load finishes on a later frame than the one that asked for it
+            List<KeyValuePair<string, AsyncOperation>> loads = _loads.FindAll(l => l.Value._frame < _frame);
+            _loads.RemoveAll(l => l.Value._frame < _frame);
+            foreach (KeyValuePair<string, AsyncOperation> load in loads)
             {
-                KeyValuePair<string, AsyncOperation> load = _loads[0];
-                _loads.RemoveAt(0);
                 foreach (GameObject go in LiveObjects())
                 {
                     if (!go._destroyed && go.transform.parent == null && !go._keep)
@@ -530,6 +531,14 @@ namespace UnityEngine
                 }
                 load.Value.isDone = true;
                 ProcessDestroys();
+                // as in the engine, a routine waiting for the load goes on before the new scene's Start
+                foreach (Coroutine co in _coroutines.ToArray())
+                {
+                    if (co._wait == load.Value && !co._done && !co._owner._destroyed)
+                    {
+                        StepCoroutine(co);
+                    }
+                }
             }
         }
     }
