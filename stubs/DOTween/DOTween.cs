@@ -44,10 +44,6 @@ namespace DG.Tweening
 
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
-            if (t != null)
-            {
-                t.target = target;
-            }
             return t;
         }
 
@@ -82,12 +78,11 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        // complete = true sets the end value and calls OnUpdate and OnComplete before the tween dies.
         public static void Kill(this Tween t, bool complete = false)
         {
             if (t != null)
             {
-                t.Stop(complete);
+                t.Stop();
             }
         }
     }
@@ -103,7 +98,6 @@ namespace DG.Tweening
             TweenerCore<Vector3, Path, PathOptions> tween = new TweenerCore<Vector3, Path, PathOptions>(
                 () => target.position, x => target.position = x, new Path(path), duration,
                 (start, p, t) => p.PointAt(start, t));
-            tween.target = target;
             return DG.TweenDriver.Add(tween);
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for DOTween: the tween types, delegates, enums and plug-in option types that src/ names.
 // Written from the callers in src/; a tween runs once a frame through TweenDriver.
 using System;
-using DG.Tweening.Core;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -30,7 +29,6 @@ namespace DG.Tweening
         public TweenCallback onComplete;
 
         private TweenCallback _onUpdate;
-        private object _target;
         private Ease _ease = Ease.OutQuad;
         private bool _independentUpdate;
         private readonly float _duration;
@@ -56,19 +54,11 @@ namespace DG.Tweening
 
         internal Ease ease
         {
-            get { return _ease; }
             set { _ease = value; }
-        }
-
-        internal object target
-        {
-            get { return _target; }
-            set { _target = value; }
         }
 
         internal TweenCallback onUpdate
         {
-            get { return _onUpdate; }
             set { _onUpdate = value; }
         }
 
@@ -99,22 +89,10 @@ namespace DG.Tweening
             }
         }
 
-        // Kill: stops the tween; with complete it first jumps to the end value and calls back.
-        internal void Stop(bool complete)
+        // Kill: stops the tween.
+        internal void Stop()
         {
-            if (!_alive)
-            {
-                return;
-            }
-            if (complete)
-            {
-                Begin();
-                Finish();
-            }
-            else
-            {
-                _alive = false;
-            }
+            _alive = false;
         }
 
         private void Begin()

@@ -67,11 +67,6 @@ namespace FairyGUI
         internal GameObject gameObject;
         public Transform cachedTransform { get; private set; }
 
-        public DisplayObject()
-        {
-            CreateGameObject("DisplayObject");
-        }
-
         internal DisplayObject(string gameObjectName)
         {
             CreateGameObject(gameObjectName);

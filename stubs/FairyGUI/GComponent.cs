@@ -278,17 +278,6 @@ namespace FairyGUI
         {
             get { return _selectedIndex >= 0 ? _pages[_selectedIndex] : null; }
         }
-
-        // stand-in extra: the number of pages and their names
-        public int pageCount
-        {
-            get { return _pages.Count; }
-        }
-
-        public string GetPageName(int index)
-        {
-            return _pages[index];
-        }
     }
 
     // Plays for duration x times after a delay, runs its hooks at their times, then the callback.

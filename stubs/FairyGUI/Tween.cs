@@ -47,19 +47,10 @@ namespace FairyGUI
             return this;
         }
 
-        // stops the tween; with complete, it jumps to the end and runs its OnComplete
+        // stops the tween
         public void Kill(bool complete = false)
         {
-            if (_killed)
-            {
-                return;
-            }
             _killed = true;
-            if (complete)
-            {
-                _apply(1f);
-                CallComplete();
-            }
         }
 
         internal void Update(float dt)

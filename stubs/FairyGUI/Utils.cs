@@ -1,5 +1,4 @@
 // Stand-in for part of FairyGUI: FairyGUI.Utils (XML, UBBParser, ToolSet).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -21,11 +20,6 @@ namespace FairyGUI.Utils
         private XML(XElement element)
         {
             _element = element;
-        }
-
-        internal string name
-        {
-            get { return _element.Name.LocalName; }
         }
 
         internal string text

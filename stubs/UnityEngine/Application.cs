@@ -8,10 +8,8 @@ namespace UnityEngine
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
         Warning = 2,
-        Log = 3,
-        Exception = 4
+        Log = 3
     }
 
     public enum SystemLanguage
@@ -22,16 +20,12 @@ namespace UnityEngine
         Portuguese = 28,
         Russian = 30,
         Spanish = 34,
-        Unknown = 42,
         ChineseSimplified = 40,
         ChineseTraditional = 41
     }
 
     public enum DeviceType
     {
-        Unknown = 0,
-        Handheld = 1,
-        Console = 2,
         Desktop = 3
     }
 

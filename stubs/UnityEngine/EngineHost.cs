@@ -360,10 +360,6 @@ namespace UnityEngine
             {
                 return ((AsyncOperation)w).isDone;
             }
-            if (w is Coroutine)
-            {
-                return ((Coroutine)w)._done;
-            }
             return true;
         }
 
@@ -431,10 +427,6 @@ namespace UnityEngine
                 return;
             }
             GameObject go = obj as GameObject;
-            if (go == null && obj is Transform)
-            {
-                go = ((Transform)obj).gameObject;
-            }
             if (go != null)
             {
                 List<GameObject> tree = go.Tree();
@@ -454,16 +446,6 @@ namespace UnityEngine
                     }
                     g._destroyed = true;
                     _objects.Remove(g);
-                }
-            }
-            else if (obj is Component)
-            {
-                Component c = (Component)obj;
-                EndBehaviour(c);
-                c._destroyed = true;
-                if (c.gameObject != null)
-                {
-                    c.gameObject._components.Remove(c);
                 }
             }
             else

@@ -16,18 +16,6 @@ namespace UnityEngine
         internal static Object Clone(Object original, Transform parent)
         {
             GameObject sourceGo = original as GameObject;
-            if (sourceGo == null && original is Component)
-            {
-                sourceGo = ((Component)original).gameObject;
-            }
-            if (sourceGo == null)
-            {
-                Object copy = original.ShallowCopy();
-                copy._destroyQueued = false;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject root = CopyTree(sourceGo, map);
             root.name = sourceGo.name + "(Clone)";

@@ -12,8 +12,7 @@ namespace UnityEngine
 
     public enum Space
     {
-        World = 0,
-        Self = 1
+        World = 0
     }
 
     public class Object
@@ -77,10 +76,6 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (type.IsInstanceOfType(go))
-                {
-                    return go;
-                }
                 Component c = go.GetComponentOfType(type);
                 if (c != null)
                 {
@@ -102,11 +97,6 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             return (T)Cloner.Clone(original, parent);
-        }
-
-        internal Object ShallowCopy()
-        {
-            return (Object)MemberwiseClone();
         }
 
         private static bool IsNull(Object o)
@@ -240,12 +230,7 @@ namespace UnityEngine
             {
                 if (req._type != null && GetComponentOfType(req._type) == null)
                 {
-                    Component r = AddRaw(req._type);
-                    if (_live && r is MonoBehaviour)
-                    {
-                        EngineHost.AddBehaviour((MonoBehaviour)r);
-                        EngineHost.Refresh((MonoBehaviour)r);
-                    }
+                    AddRaw(req._type);
                 }
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -534,12 +519,6 @@ namespace UnityEngine
             set { _localRotation = _parent == null ? value.Safe : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 up
         {
             get { return rotation * Vector3.up; }
@@ -562,7 +541,7 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position = position + (relativeTo == Space.World ? translation : rotation * translation);
+            position = position + translation;
         }
 
         // about an axis in local space

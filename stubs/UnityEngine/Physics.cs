@@ -77,11 +77,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, int> _layers = new Dictionary<string, int>
         {
-            { "Default", 0 },
-            { "TransparentFX", 1 },
-            { "Ignore Raycast", 2 },
-            { "Water", 4 },
-            { "UI", 5 },
             { "Player", 8 },
             { "pai", 9 }
         };

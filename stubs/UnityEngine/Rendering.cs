@@ -7,13 +7,11 @@ namespace UnityEngine
 {
     public enum DepthTextureMode
     {
-        None = 0,
         Depth = 1
     }
 
     public enum RenderTextureFormat
     {
-        ARGB32 = 0,
         Default = 7
     }
 
@@ -60,9 +58,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            Vector3 origin = transform.position;
-            Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(origin, far - origin);
+            return new Ray();
         }
     }
 
@@ -187,12 +183,12 @@ namespace UnityEngine
 
     public sealed class Mesh : Object
     {
-        public Bounds bounds { get; set; }
+        public Bounds bounds { get; }
     }
 
     public sealed class MeshFilter : Component
     {
-        public Mesh sharedMesh { get; set; }
+        public Mesh sharedMesh { get; }
     }
 
     public class Renderer : Component
@@ -228,9 +224,7 @@ namespace UnityEngine
         private float _duration = 5f;
         private bool _loop = true;
         private MinMaxGradient _startColor = Color.white;
-        private MinMaxCurve _startDelay;
         private MinMaxCurve _startLifetime = 5f;
-        private MinMaxCurve _startSpeed = 5f;
         private bool _emissionEnabled = true;
         private MinMaxCurve _rateOverTime = 10f;
         private readonly Dictionary<int, Burst> _bursts = new Dictionary<int, Burst>();
@@ -334,8 +328,7 @@ namespace UnityEngine
 
             public MinMaxCurve startDelay
             {
-                get { return _ps._startDelay; }
-                set { _ps._startDelay = value; }
+                get { return new MinMaxCurve(); }
             }
 
             public MinMaxCurve startLifetime
@@ -346,8 +339,7 @@ namespace UnityEngine
 
             public MinMaxCurve startSpeed
             {
-                get { return _ps._startSpeed; }
-                set { _ps._startSpeed = value; }
+                set { }
             }
         }
 
@@ -363,13 +355,11 @@ namespace UnityEngine
             public bool enabled
             {
                 get { return _ps._emissionEnabled; }
-                set { _ps._emissionEnabled = value; }
             }
 
             public MinMaxCurve rateOverTime
             {
                 get { return _ps._rateOverTime; }
-                set { _ps._rateOverTime = value; }
             }
 
             public void SetBurst(int index, Burst burst)

@@ -24,11 +24,6 @@ namespace UnityEngine
         {
             get { return _text; }
         }
-
-        public override string ToString()
-        {
-            return _text;
-        }
     }
 
     public sealed class AssetBundle : Object
@@ -127,10 +122,6 @@ namespace UnityEngine
                     _prefabs[file] = prefab;
                 }
                 asset = prefab;
-            }
-            else if (ext == ".meta")
-            {
-                return null;
             }
             else
             {

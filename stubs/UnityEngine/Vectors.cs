@@ -33,11 +33,6 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
-        }
     }
 
     public struct Vector3
@@ -116,17 +111,8 @@ namespace UnityEngine
 
     public struct Vector4
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
         public Vector4(float x, float y, float z, float w)
         {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
         }
     }
 
@@ -204,10 +190,6 @@ namespace UnityEngine
                     ez = Math.Atan2(m10, m11);
                 }
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
-            }
-            set
-            {
-                this = Euler(value);
             }
         }
 
@@ -323,14 +305,7 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.center = center;
-            this.size = size;
-        }
-
-        internal Vector3 center { get; set; }
-        public Vector3 size { get; set; }
+        public Vector3 size { get; }
     }
 
     public struct Mathf
@@ -384,14 +359,6 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
-
-        internal Vector3 origin { get; }
-        internal Vector3 direction { get; }
     }
 
     public struct RaycastHit
