@@ -20,7 +20,6 @@ public class Job01_03Tests
         Assert.All(new UnityEngine.Object[] { a.deadFxAsset, a.flagPickFx, a.colorGateFx, a.acDeath, a.acOnAir, a.acGetCoin },
             o => Assert.NotNull(o));
         Assert.NotNull(a.GetPlayerGO(CharModel.inst.playerId));
-        Assert.NotNull(RmtCfgDef.defaultCfg);
         Assert.Equal(Resources.Load<TextAsset>("cfg/AdCfg").text, RmtCfgDef.AdCfgDefault);
     }
 
@@ -47,8 +46,8 @@ public class Job01_03Tests
             SceneManager.LoadSceneAsync(SceneName.LOBBY);
             Play.Wait(2f);
             Assert.Equal(SceneName.LOBBY, Play.Scene);
-            Assert.NotNull(Play.Win<SelectLevelWindow>());
-            Assert.Equal(due, Play.Win<SevenRewardWindow>() != null);
+            Assert.NotNull(Play.Shown<SelectLevelWindow>());
+            Assert.Equal(due, Play.Shown<SevenRewardWindow>() != null);
         }
     }
 }

@@ -10,9 +10,8 @@ public class Job04Tests
     [Fact]
     public void Job04_CardsLockedUnplayedAndPlayed_ScrolledToTheNewlyUnlockedStage()
     {
-        Play.Lobby();
         List<StageTemplet> stages = StageTempletData.lstData;
-        int p = stages.FindIndex(s => s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null);
+        int p = stages.FindIndex(Play.Unplayed);
         StageTemplet played = stages[p], next = stages[p + 1], last = stages[stages.Count - 1];
         float best = played.ratingSTime - 0.5f;
         StageModel.inst.UpdateRecord(played.worldType, played.stageId, best, true, true, false);

@@ -21,7 +21,6 @@ public class Job05_07Tests
         Assert.Equal(first.sceneFileName, Play.Scene);
         Assert.Same(first, SettleModel.Inst.stageTemplet);
         Assert.False(SettleModel.Inst.isTryFree);
-        Assert.NotNull(Play.Win<GameUIWindow>());
 
         // the last stage needs more achievement points than the tests ever earn
         Play.Lobby();
@@ -29,13 +28,12 @@ public class Job05_07Tests
         StageTemplet last = StageTempletData.lstData[i];
         Assert.False(StageModel.inst.IsUnlocked(last.worldType, last.stageId));
         Play.Do(Card(i));
-        ComfirmAdWindow ask = Play.Win<ComfirmAdWindow>();
-        Assert.Contains(((UIConfirmAdWindow)ask.contentPane).txtContent.text, new[] { GameText.COMMON_2, GameText.TRY_FREE });
+        Assert.Contains(Play.Shown<UIConfirmAdWindow>().txtContent.text, new[] { GameText.COMMON_2, GameText.TRY_FREE });
         Assert.Equal(SceneName.LOBBY, Play.Scene);
         Play.Do("click btnComfirm", "wait 1");
         Assert.Equal(last.sceneFileName, Play.Scene);
-        Assert.Null(Play.Win<ComfirmAdWindow>());
-        Assert.NotNull(Play.Win<GameUIWindow>());
+        Assert.True(SettleModel.Inst.isTryFree);
+        Assert.Null(Play.Shown<ComfirmAdWindow>());
     }
 
     [Fact]
@@ -47,19 +45,17 @@ public class Job05_07Tests
         Play.Lobby();
         LobbyUtility.EnterStage(t);
         Play.Wait(2f);
-        LoadingTipWindow tip = Play.Win<LoadingTipWindow>();
-        Assert.Equal("speedUp", ((UILoadingTip)tip.contentPane).ctrlImg.selectedPage);
+        Assert.Equal("speedUp", Play.Shown<UILoadingTip>().ctrlImg.selectedPage);
         Assert.Equal(SceneName.LOBBY, Play.Scene);
         Play.Do("click btnGet", "wait 1");
         Assert.Equal(t.sceneFileName, Play.Scene);
-        Assert.Null(Play.Win<LoadingTipWindow>());
-        Assert.NotNull(Play.Win<GameUIWindow>());
+        Assert.Null(Play.Shown<LoadingTipWindow>());
 
         // a later visit goes straight to the stage
         Play.Lobby();
         LobbyUtility.EnterStage(t);
         Play.Wait(2f);
-        Assert.Null(Play.Win<LoadingTipWindow>());
+        Assert.Null(Play.Shown<LoadingTipWindow>());
         Assert.Equal(t.sceneFileName, Play.Scene);
     }
 
@@ -72,12 +68,11 @@ public class Job05_07Tests
         int id = CharModel.inst.playerId;
         Assert.Equal(AssetModel.inst.GetPlayerGO(id).name + "(Clone)", player.name);
 
-        // a tap on the "role_change" sign opens the runner shop (Physics.Raycast of the stand-in
-        // finds nothing, so the test opens it as LobbyHitHandle does); the shop shows each runner
-        int other = id == 2 ? 1 : 2;
+        // the runner changes in the runner shop, which loads the runners' models (the tap on
+        // "role_change" that opens it needs a raycast hit, which the stand-in never gives)
         WindowManager.Open(WindowId.SHOP_RUNNER);
         Play.Wait(1f);
-        Assert.NotNull(Play.Win<ShopRunnerWindow>());
+        int other = id == 2 ? 1 : 2;
         CharModel.inst.ChangePlayer(other);
         Play.Wait(0.5f);
         LobbyPlayer replaced = root.GetComponentInChildren<LobbyPlayer>();

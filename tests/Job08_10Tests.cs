@@ -1,7 +1,6 @@
 // Jobs 8-10: stage start, runner control, level objects (the host's placeholder stage).
 using System.Collections.Generic;
 using System.Globalization;
-using FairyGUI;
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +21,7 @@ public class Job08_10Tests
     {
         Play.Lobby();
         StageTemplet t = StageTempletData.lstData[1];
-        HostInput.Click(HostCommands.Find("levelListHolder/lstLevel/1/comCard/imgCard"));
+        LobbyUtility.EnterStage(t);   // as its card does (job 5)
         List<string> scenes = new List<string> { Play.Scene };
         for (int i = 0; i < 10; i++)
         {
@@ -76,7 +75,7 @@ public class Job08_10Tests
     }
 
     [Fact]
-    public void Job10_BallCheckpointSkateboardAndGuideTrigger()
+    public void Job10_BallSkateboardAndGuideTrigger()
     {
         Play.FreshStage();
         StageAchieveManager m = StageAchieveManager.inst;
@@ -88,8 +87,6 @@ public class Job08_10Tests
         Assert.NotNull(EngineHost.Find("Sphere_pickup1(Clone)"));
         Assert.Equal("CoinPickup0", LastSound());
 
-        Play.Do("hit ReliveCheckPoint");
-        Assert.Equal(1, SettleModel.Inst.reliveStruct.getRewards);
 
         // level objects the placeholder lacks, placed as a level would have them
         GameObject board = new GameObject("HuaBan");

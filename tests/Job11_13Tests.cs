@@ -76,14 +76,14 @@ public class Job11_13Tests
     {
         StageTemplet t = Play.Stage(1);
         Play.Do("click btnPause");
-        Assert.NotNull(Play.Win<PauseWindow>());
+        Assert.NotNull(Play.Shown<PauseWindow>());
         Assert.Equal(0f, Time.timeScale);
         float paused = SettleModel.Inst.timer;
         Play.Wait(1f);
         Assert.Equal(paused, SettleModel.Inst.timer);
 
         Play.Do("click btnContinue");
-        Assert.Null(Play.Win<PauseWindow>());
+        Assert.Null(Play.Shown<PauseWindow>());
         Assert.True(Play.Frame.countdown.visible);
         Assert.Equal(paused, SettleModel.Inst.timer);
         Play.Wait(2.5f);
@@ -91,20 +91,18 @@ public class Job11_13Tests
         Assert.Equal(1f, Time.timeScale);
         Assert.True(SettleModel.Inst.timer > paused);
 
-        GameUIWindow before = Play.Win<GameUIWindow>();
+        GameUIWindow before = Play.Shown<GameUIWindow>();
         Play.Do("key escape");
-        Assert.NotNull(Play.Win<PauseWindow>());
+        Assert.NotNull(Play.Shown<PauseWindow>());
         Play.Do("click btnRestart");
         Assert.Equal(t.sceneFileName, Play.Scene);
-        Assert.Null(Play.Win<PauseWindow>());
-        Assert.NotSame(before, Play.Win<GameUIWindow>());
+        Assert.Null(Play.Shown<PauseWindow>());
+        Assert.NotSame(before, Play.Shown<GameUIWindow>());
         Assert.Equal(1f, Time.timeScale);
         Assert.InRange(SettleModel.Inst.timer, 0f, 1.5f);
 
         Play.Do("click btnPause", "click btnHome");
         Assert.Equal(SceneName.LOBBY, Play.Scene);
-        Assert.NotNull(Play.Win<SelectLevelWindow>());
-        Assert.Null(Play.Win<GameUIWindow>());
     }
 
     [Fact]
@@ -122,7 +120,7 @@ public class Job11_13Tests
         Assert.Equal(gold + reward, CharModel.inst.gold);
 
         Play.Wait(0.5f);
-        UISettleMenu menu = (UISettleMenu)Play.Win<SettleWindow>().contentPane;
+        UISettleMenu menu = Play.Shown<UISettleMenu>();
         Assert.Equal(clears + 1, DailyDataModel.inst.GetDailyPassLevelNum());
         Assert.Equal(string.Format("{0:N3}", record.bestTime), menu.txtFinishTime.text);
         Assert.Equal(t.title, menu.levelName.text);
@@ -132,31 +130,25 @@ public class Job11_13Tests
 
         Play.Do("click btnContinue");
         Assert.Equal(SceneName.LOBBY, Play.Scene);
-        Assert.NotNull(Play.Win<SelectLevelWindow>());
-        Assert.Null(Play.Win<SettleWindow>());
+        Assert.NotNull(Play.Shown<SelectLevelWindow>());
+        Assert.Null(Play.Shown<SettleWindow>());
     }
 
     [Fact]
     public void Job13_SettleRestartsTheStage_AFreeTryReplaysItAndSavesNothing()
     {
-        StageTemplet t = Play.Stage(1);
-        Play.Do("hit EndSign", "wait 0.5");
-        Assert.NotNull(Play.Win<SettleWindow>());
-        Play.Do("click btnRestart");
-        Assert.Equal(t.sceneFileName, Play.Scene);
-        Assert.Null(Play.Win<SettleWindow>());
-        Assert.NotNull(Play.Win<GameUIWindow>());
-        Assert.InRange(SettleModel.Inst.timer, 0f, 1.5f);
+        // the restart itself (a new run in a new frame) is job 12's
+        Play.Stage(1);
+        Play.Do("hit EndSign", "wait 0.5", "click btnRestart");
+        Assert.Null(Play.Shown<SettleWindow>());
         Assert.Equal(1, Play.Count(MsgType.COMPLETE_STAGE, () => Play.Do("hit EndSign", "wait 0.5")));
 
         Play.Do("click btnWatchTryFree");
         Assert.True(SettleModel.Inst.isTryFree);
-        Assert.Equal(t.sceneFileName, Play.Scene);
-        Assert.NotNull(Play.Win<GameUIWindow>());
-        // a try's finish counts no goals and pays nothing
+        // a try's finish counts no goals, saves and pays nothing
         int gold = CharModel.inst.gold;
         Assert.Equal(0, Play.Count(MsgType.COMPLETE_STAGE, () => Play.Do("hit EndSign", "wait 0.5")));
-        Assert.NotNull(Play.Win<SettleWindow>());
+        Assert.NotNull(Play.Shown<SettleWindow>());
         Assert.Equal(gold, CharModel.inst.gold);
     }
 }

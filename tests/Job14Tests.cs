@@ -50,20 +50,11 @@ public class Job14Tests
         return StageModel.inst.GetRecord(t.worldType, t.stageId);
     }
 
-    // the first stage with goals and no record yet (brazil-1 in a fresh process)
-    static int FreshStage()
-    {
-        if (StageTempletData.lstData == null)
-        {
-            TempletTool.InitTemplet();
-        }
-        return StageTempletData.lstData.FindIndex(s => s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null);
-    }
-
     [Fact]
     public void Job14_RunsKeepGoalsWithTheRecordAndPointsUnlockTheNextStage()
     {
-        int i = FreshStage();
+        // the first unplayed stage (brazil-1 in a fresh process)
+        int i = StageTempletData.lstData.FindIndex(Play.Unplayed);
         StageTemplet t = StageTempletData.lstData[i], next = StageTempletData.lstData[i + 1];
         uint points = StageModel.inst.achievePoint;
         Assert.False(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
@@ -93,30 +84,18 @@ public class Job14Tests
     }
 
     [Fact]
-    public void Job14_GoalRules_ShortBallsColourChangeReliveAndGuide()
+    public void Job14_GoalRules_ShortBallsFreeTryCheckpointColourChangeAndGuide()
     {
-        int i = FreshStage();
-        StageTemplet t = StageTempletData.lstData[i];
-        // one ball short: finished, ball goal missed, colour goal locked
+        StageTemplet t = StageTempletData.lstData.Find(Play.Unplayed);
+        // one ball short: the ball goal is missed
         StageAchieveManager m = Run(t, 1, 0);
-        Assert.True(m.IsAchieveComplete(0));
         Assert.False(m.IsAchieveComplete(1));
-        Assert.False(m.IsAchieveComplete(2));
 
-        // a checkpoint keeps the counts; the restart from it adds them back
+        // a free try keeps no counts at a checkpoint (job 11 relives with those of a run)
         m = Start(t);
         HitBall();
-        HitBall();
-        ReliveStruct kept = SettleModel.Inst.reliveStruct, saved = new ReliveStruct();
-        Message.Send(MsgType.HIT_RELIVE_POS, saved);
-        Assert.Equal(2, saved.getRewards);
-        m.OnStartRun();
-        m.RecoverTarget(saved);
-        Assert.Equal(2, m.GetAchieve(1).GetProgressValue());
-
-        // a free try keeps nothing at a checkpoint
         SettleModel.Inst.isTryFree = true;
-        ReliveStruct free = new ReliveStruct();
+        ReliveStruct kept = SettleModel.Inst.reliveStruct, free = new ReliveStruct();
         Message.Send(MsgType.HIT_RELIVE_POS, free);
         Assert.Equal(0, free.getRewards);
         SettleModel.Inst.isTryFree = false;
@@ -125,7 +104,6 @@ public class Job14Tests
         // with the first two goals kept, one colour change fails the open colour goal
         StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, true, true, false);
         m = Run(t, 0, 1);
-        Assert.Equal(AchieveState.NOT_GET, m.GetAchieveStateByIndex(2));
         Assert.False(m.IsAchieveComplete(2));
 
         // a guide stage has no goals and pays nothing

@@ -1,6 +1,5 @@
 // Job 15: the shop from level select: its goods list; a video gives 80 to 120 gold, five a day,
 // with the day's count shown.
-using UI.Common;
 using UI.Lobby;
 using Xunit;
 
@@ -9,10 +8,10 @@ public class Job15Tests
     [Fact]
     public void Job15_ShopVideoGivesGoldFiveTimesADay()
     {
-        UiPlay.NewDay();
+        Play.NewDay();
         Play.Lobby();
-        UiPlay.Click("btnShop");
-        UIShopFrame shop = UiPlay.Pane<UIShopFrame>(WindowId.SHOP);
+        Play.Do("click btnShop");
+        UIShopFrame shop = Play.Shown<UIShopFrame>();
         Assert.Equal(1, shop.lstGoods.numItems);
         UIShopGoodsRender goods = (UIShopGoodsRender)shop.lstGoods.GetChildAt(0);
         Assert.Equal("viewAd", goods.ctrlType.selectedPage);
@@ -21,18 +20,17 @@ public class Job15Tests
         for (int left = 4; left >= 0; left--)
         {
             int gold = CharModel.inst.gold;
-            UiPlay.Click("lstGoods/0");
+            Play.Do("click lstGoods/0");
             Assert.InRange(CharModel.inst.gold - gold, 80, 120);
-            Assert.Equal(CharModel.inst.gold.ToString(), ((UIGoldValCom)shop.comGoldVal).txtGold.text);
             Assert.Equal(string.Format(GameText.SHOP_TIPS_5, left), goods.txtVideoNum.text);
-            HostCommands.Wait(4.5f);   // the goods take touches again 5 s after a video
+            Play.Wait(4.5f);   // the goods take touches again 5 s after a video
         }
         Assert.False(goods.enabled);
         int goldNow = CharModel.inst.gold;
-        UiPlay.Click("lstGoods/0");
+        Play.Do("click lstGoods/0");
         Assert.Equal(goldNow, CharModel.inst.gold);
 
-        UiPlay.Click("btnBack");
-        Assert.Null(UiPlay.Pane<UIShopFrame>(WindowId.SHOP));
+        Play.Do("click btnBack");
+        Assert.Null(Play.Shown<UIShopFrame>());
     }
 }

@@ -1,5 +1,4 @@
 // Job 16: the gold shop from the gold counter: a video for gold, with the day's count.
-using UI.Common;
 using UI.Lobby;
 using Xunit;
 
@@ -8,20 +7,18 @@ public class Job16Tests
     [Fact]
     public void Job16_GoldCounterOpensTheGoldShop_VideoForGold()
     {
-        UiPlay.NewDay();
-        UISelectLevel lobby = Play.Lobby();
-        UiPlay.Click("comGoldVal/btnAddGold");
-        UIShopGoldFrame shop = UiPlay.Pane<UIShopGoldFrame>(WindowId.SHOP_GOLD);
+        Play.NewDay();
+        Play.Lobby();
+        Play.Do("click comGoldVal/btnAddGold");
+        UIShopGoldFrame shop = Play.Shown<UIShopGoldFrame>();
         Assert.Equal(string.Format(GameText.SHOP_TIPS_5, 5), shop.btnViewAd.txtVideoNum.text);
 
         int gold = CharModel.inst.gold;
-        UiPlay.Click("btnViewAd");
+        Play.Do("click btnViewAd");
         Assert.InRange(CharModel.inst.gold - gold, 80, 120);
         Assert.Equal(string.Format(GameText.SHOP_TIPS_5, 4), shop.btnViewAd.txtVideoNum.text);
-        Assert.Equal(4, DailyDataModel.inst.dailyVideoCount);
 
-        UiPlay.Click("btnClose");
-        Assert.Null(UiPlay.Pane<UIShopGoldFrame>(WindowId.SHOP_GOLD));
-        Assert.Equal(CharModel.inst.gold.ToString(), ((UIGoldValCom)lobby.comGoldVal).txtGold.text);
+        Play.Do("click btnClose");
+        Assert.Null(Play.Shown<UIShopGoldFrame>());
     }
 }

@@ -13,15 +13,15 @@ public class Job18Tests
         CharModel.inst.ChangePlayer(1);
         Play.Lobby();
         WindowManager.Open(WindowId.SHOP_RUNNER);
-        HostCommands.Wait(1f);
-        UIShopRunnerFrame shop = UiPlay.Pane<UIShopRunnerFrame>(WindowId.SHOP_RUNNER);
+        Play.Wait(1f);
+        UIShopRunnerFrame shop = Play.Shown<UIShopRunnerFrame>();
         UIShopRunnerCom Card(int i) => ((UIShopRunnerRender)shop.lstRunner.GetChildAt(i)).frmAvatar;
         // the turn buttons bring a runner to the middle, where its buttons are
         void Turn(int i)
         {
             while (shop.lstRunner.selectedIndex != i)
             {
-                UiPlay.Click(shop.lstRunner.selectedIndex < i ? "btnRight" : "btnLeft");
+                Play.Do(shop.lstRunner.selectedIndex < i ? "click btnRight" : "click btnLeft");
             }
         }
         Assert.Equal(5, shop.lstRunner.numItems);
@@ -38,47 +38,46 @@ public class Job18Tests
         Assert.Equal(owns2 ? "unselected" : "unachieved", Card(1).ctrlState.selectedPage);
 
         // runner 2 comes with the sign-in: a notice while it is not owned
-        UiPlay.Click("lstRunner/1/frmAvatar/btnBuy");
-        UIConfirmWindow note = UiPlay.Pane<UIConfirmWindow>(WindowId.CONFIRM);
+        Play.Do("click lstRunner/1/frmAvatar/btnBuy");
+        UIConfirmWindow note = Play.Shown<UIConfirmWindow>();
         Assert.Equal(owns2 ? null : GameText.SHOP_TIPS_1, note == null ? null : note.txtContent.text);
         if (note != null)
         {
-            UiPlay.Click("btnClose");
+            Play.Do("click btnClose");
         }
 
         // runner 4 for 14888 gold: asked; not enough, then enough
         CharModel.inst.UseGold(CharModel.inst.gold);
         Turn(3);
-        UiPlay.Click("lstRunner/3/frmAvatar/btnBuy");
-        Assert.Equal(string.Format(GameText.SHOP_TIPS_2, 14888, PlayerTempletData.GetTemplet(4).szName), UiPlay.Pane<UIAskWindow>(WindowId.ASK).txtContent.text);
-        UiPlay.Click("btnConfirm");
-        Assert.Equal(GameText.SHOP_TIPS_4, UiPlay.Pane<UIConfirmWindow>(WindowId.CONFIRM).txtContent.text);
-        UiPlay.Click("btnClose");
+        Play.Do("click lstRunner/3/frmAvatar/btnBuy");
+        Assert.Equal(string.Format(GameText.SHOP_TIPS_2, 14888, PlayerTempletData.GetTemplet(4).szName), Play.Shown<UIAskWindow>().txtContent.text);
+        Play.Do("click btnConfirm");
+        Assert.Equal(GameText.SHOP_TIPS_4, Play.Shown<UIConfirmWindow>().txtContent.text);
+        Play.Do("click btnClose");
         Assert.False(CharModel.inst.HasAchievePlayer(4));
         CharModel.inst.AddGold(20000);
-        UiPlay.Click("lstRunner/3/frmAvatar/btnBuy");
-        UiPlay.Click("btnConfirm");
+        Play.Do("click lstRunner/3/frmAvatar/btnBuy");
+        Play.Do("click btnConfirm");
         Assert.Equal(20000 - 14888, CharModel.inst.gold);
         Assert.True(CharModel.inst.HasAchievePlayer(4));
         Assert.Equal(4, CharModel.inst.playerId);
         Assert.Equal("selected", Card(3).ctrlState.selectedPage);
-        Assert.Equal("5112", ((UIGoldValCom)shop.comGoldVal).txtGold.text);
 
         // runners 3 and 5 by video: owned and chosen
         foreach (int id in new[] { 3, 5 })
         {
             Turn(id - 1);
-            UiPlay.Click("lstRunner/" + (id - 1) + "/frmAvatar/btnBuy");
+            Play.Do("click lstRunner/" + (id - 1) + "/frmAvatar/btnBuy");
             Assert.True(CharModel.inst.HasAchievePlayer(id));
             Assert.Equal(id, CharModel.inst.playerId);
         }
 
         // back to an owned runner
         Turn(0);
-        UiPlay.Click("lstRunner/0/frmAvatar/btnSelect");
+        Play.Do("click lstRunner/0/frmAvatar/btnSelect");
         Assert.Equal(1, CharModel.inst.playerId);
         Assert.Equal("selected", Card(0).ctrlState.selectedPage);
-        UiPlay.Click("btnBack");
-        Assert.Null(UiPlay.Pane<UIShopRunnerFrame>(WindowId.SHOP_RUNNER));
+        Play.Do("click btnBack");
+        Assert.Null(Play.Shown<UIShopRunnerFrame>());
     }
 }

@@ -12,9 +12,9 @@ public class Job20Tests
         {
             int calls = 0;
             Game.PlayRewardAni(state, () => calls++);
-            Assert.Equal(state == RewardAni.STATE_RELIVE ? "relive" : "coin", UiPlay.Pane<UIRewardAnimationCom>(WindowId.REWARD_ANI).ctrlState.selectedPage);
+            Assert.Equal(state == RewardAni.STATE_RELIVE ? "relive" : "coin", Play.Shown<UIRewardAnimationCom>().ctrlState.selectedPage);
             Assert.Equal(0, calls);
-            HostCommands.Wait(1f);
+            Play.Wait(1f);
             Assert.Equal(1, calls);
             Assert.Null(WindowManager.GetWindow(WindowId.REWARD_ANI));
         }

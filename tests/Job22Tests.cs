@@ -1,6 +1,7 @@
 // Job 22: rate us: after three clears in a day, on opening level select; stars; rate (recorded, store
 // page); mail feedback; refusing asks again after three days.
 using System.Collections.Generic;
+using System.Linq;
 using UI.Lobby;
 using UnityEngine;
 using Xunit;
@@ -10,17 +11,12 @@ public class Job22Tests
     // a day with that many clears, never rated
     static void Clears(int clears)
     {
-        UiPlay.NewDay();
+        Play.NewDay();
         CheckEvaluate.SetEvaluateState(EvaluateState.NEVER_EVALUATE);
         for (int i = 0; i < clears; i++)
         {
             DailyDataModel.inst.SetDailyPassLevelNum();
         }
-    }
-
-    static UIRateUsFrame Prompt()
-    {
-        return UiPlay.Pane<UIRateUsFrame>(WindowId.RATE_US);
     }
 
     // the links a click opens
@@ -35,7 +31,7 @@ public class Job22Tests
             }
         };
         Application.logMessageReceived += log;
-        UiPlay.Click(path);
+        Play.Do("click " + path);
         Application.logMessageReceived -= log;
         return urls;
     }
@@ -45,14 +41,14 @@ public class Job22Tests
     {
         Clears(2);
         Play.Lobby(true);
-        Assert.Null(Prompt());
+        Assert.Null(Play.Shown<UIRateUsFrame>());
         DailyDataModel.inst.SetDailyPassLevelNum();
         Play.Lobby(true);
-        UIRateUsFrame view = Prompt();
+        UIRateUsFrame view = Play.Shown<UIRateUsFrame>();
         Assert.False(view.btnRate.visible);
         Assert.True(view.imgFinger.visible);
 
-        UiPlay.Click("lstStar/3");
+        Play.Do("click lstStar/3");
         for (int i = 0; i < 5; i++)
         {
             Assert.Equal(i <= 3 ? 1 : 0, ((UIRateUsStar)view.lstStar.GetChildAt(i)).ctrlSelected.selectedIndex);
@@ -63,9 +59,9 @@ public class Job22Tests
         List<string> urls = UrlsOpenedBy("btnRate");
         Assert.Equal(EvaluateState.ALREADY_EVALUATE, CheckEvaluate.evaluateState);
         Assert.Contains("market://details?id=com.example.color.run", urls);
-        Assert.Null(Prompt());
+        Assert.Null(Play.Shown<UIRateUsFrame>());
         Play.Lobby(true);
-        Assert.Null(Prompt());
+        Assert.Null(Play.Shown<UIRateUsFrame>());
     }
 
     [Fact]
@@ -73,21 +69,27 @@ public class Job22Tests
     {
         Clears(3);
         Play.Lobby(true);
-        UiPlay.Click("btnClose");
-        Assert.Null(Prompt());
+        Play.Do("click btnClose");
+        Assert.Null(Play.Shown<UIRateUsFrame>());
         Assert.Equal(EvaluateState.REFUSE_EVALUATE, CheckEvaluate.evaluateState);
 
         // the check at start: two days later nothing, after three days the prompt again
         PlayerPrefs.SetString("REFUSE_EVALUATE_TIME", (TimeTool.GetUtcSecond() - 2 * 86400u).ToString());
         CheckEvaluate.CheckRetaUsState();
         Play.Lobby(true);
-        Assert.Null(Prompt());
+        Assert.Null(Play.Shown<UIRateUsFrame>());
         PlayerPrefs.SetString("REFUSE_EVALUATE_TIME", (TimeTool.GetUtcSecond() - 3 * 86400u - 10u).ToString());
         CheckEvaluate.CheckRetaUsState();
         Play.Lobby(true);
-        Assert.NotNull(Prompt());
+        Assert.NotNull(Play.Shown<UIRateUsFrame>());
 
-        Assert.Contains(UrlsOpenedBy("btnSendMail"), u => u.StartsWith("mailto:"));
-        Assert.Null(Prompt());
+        // the mail to the feedback address, its subject and body escaped (a space as %20, not '+')
+        string mail = UrlsOpenedBy("btnSendMail").Single();
+        Assert.StartsWith("mailto:feedback@mail.example?subject=", mail);
+        Assert.Contains("&body=", mail);
+        Assert.Contains("%20", mail);
+        Assert.DoesNotContain(" ", mail);
+        Assert.DoesNotContain("+", mail);
+        Assert.Null(Play.Shown<UIRateUsFrame>());
     }
 }

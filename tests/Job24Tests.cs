@@ -1,4 +1,5 @@
-// Job 24: the gold and lives counters of level select and the shop follow gold and lives changes.
+// Job 24: the gold and lives counters follow gold and lives changes (one counter of each kind; the
+// shops' counters are the same views).
 using UI.Common;
 using UI.Lobby;
 using Xunit;
@@ -9,22 +10,15 @@ public class Job24Tests
     public void Job24_CountersFollowGoldAndLives()
     {
         UISelectLevel lobby = Play.Lobby();
-        UiPlay.Click("btnShop");
-        UIShopFrame shop = UiPlay.Pane<UIShopFrame>(WindowId.SHOP);
-
         CharTool.AddGold(40);
-        HostCommands.Wait(1f);
-        string gold = CharModel.inst.gold.ToString();
-        Assert.Equal(gold, ((UIGoldValCom)lobby.comGoldVal).txtGold.text);
-        Assert.Equal(gold, ((UIGoldValCom)shop.comGoldVal).txtGold.text);
+        Play.Wait(1f);
+        Assert.Equal(CharModel.inst.gold.ToString(), ((UIGoldValCom)lobby.comGoldVal).txtGold.text);
 
         CharTool.UseGold(15);
-        gold = CharModel.inst.gold.ToString();
-        Assert.Equal(gold, ((UIGoldValCom)lobby.comGoldVal).txtGold.text);
-        Assert.Equal(gold, ((UIGoldValCom)shop.comGoldVal).txtGold.text);
+        Assert.Equal(CharModel.inst.gold.ToString(), ((UIGoldValCom)lobby.comGoldVal).txtGold.text);
 
         CharTool.AddRelive(2);
-        HostCommands.Wait(1f);
+        Play.Wait(1f);
         Assert.Equal(CharModel.inst.reliveCount.ToString(), ((UILifeValCom)lobby.comLifeVal).txtLife.text);
     }
 }

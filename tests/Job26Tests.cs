@@ -1,7 +1,6 @@
-// Job 26: remote settings (RmtCfg, RmtCfgDef) and their defaults.
+// Job 26: remote settings (RmtCfg, RmtCfgDef) and their defaults (the boot's third-party start filled
+// RmtCfgDef; job 1 checks its cfg/AdCfg text).
 using System;
-using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 public class Job26Tests
@@ -12,31 +11,28 @@ public class Job26Tests
             c.FbNativeAdTrapCount, c.AdCfgJsonStr, c.AdIstPolicy, c.AdChPolicy);
     }
 
-    [Fact]
-    public void Job26_ThirdStartLoadsTheDefaultsThatRmtCfgIsInitialisedWith()
+    static RmtCfg NewRmtCfg()
     {
-        ThirdInit.inst.Init();
-        Assert.Equal(RmtDef.DEF_ITL_CD_SC, RmtCfgDef.defaultCfg["Ad_Interstitial_Cd_Sec"]);
-        Assert.Equal(0, RmtCfgDef.defaultCfg["Ad_Native_Itst_Daily_Click_Max"]);
-        Assert.Equal(Resources.Load<TextAsset>("cfg/AdCfg").text, RmtCfgDef.AdCfgDefault);
-        // as ThirdInit.OnFirebaseInitComplete does
-        RmtCfg.inst.InitRmtCfg(RmtCfgDef.defaultCfg);
-        Assert.True(RmtCfg.inst.hasInit);
-        Assert.Equal(RmtDef.SPEC_GOODS_TRIGGER_CD, RmtCfg.inst.SpecialGoodsTriggerCD);
+        return (RmtCfg)Activator.CreateInstance(typeof(RmtCfg), true);
     }
 
     [Fact]
-    public void Job26_RmtCfgGivesTheSameDefaultsBeforeAndAfterEitherInit()
+    public void Job26_DefaultTableAndTheSameDefaultsBeforeAndAfterEitherInit()
     {
+        // the table's values, its last key too
+        Assert.Equal(RmtDef.DEF_ITL_CD_SC, RmtCfgDef.defaultCfg["Ad_Interstitial_Cd_Sec"]);
+        Assert.Equal(0, RmtCfgDef.defaultCfg["Ad_Native_Itst_Daily_Click_Max"]);
+
         string defaults = string.Join("|", 3600, 86400, 0, 0, 0, "", RmtDef.DEF_AD_IST_POLICY, RmtDef.DEF_AD_CH_POLICY);
-        foreach (Dictionary<string, object> table in new[] { null, new Dictionary<string, object>() })
-        {
-            RmtCfg cfg = (RmtCfg)Activator.CreateInstance(typeof(RmtCfg), true);
-            Assert.False(cfg.hasInit);
-            Assert.Equal(defaults, Read(cfg));
-            cfg.InitRmtCfg(table);
-            Assert.True(cfg.hasInit);
-            Assert.Equal(defaults, Read(cfg));
-        }
+        RmtCfg cfg = NewRmtCfg();
+        Assert.Equal(defaults, Read(cfg));
+        cfg.InitRmtCfg(null);
+        Assert.True(cfg.hasInit);
+        Assert.Equal(defaults, Read(cfg));
+
+        // as ThirdInit.OnFirebaseInitComplete does
+        cfg = NewRmtCfg();
+        cfg.InitRmtCfg(RmtCfgDef.defaultCfg);
+        Assert.True(cfg.hasInit);
     }
 }

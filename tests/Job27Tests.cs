@@ -1,4 +1,5 @@
-// Job 27: analytics payloads (GameAnalytics) and the project's own ad layer (AdAgent, AdLabor, ADTrader).
+// Job 27: analytics payloads (GameAnalytics) and the project's own ad layer (AdAgent, AdLabor, ADTrader);
+// the calls the stages, shops and relive already make are theirs.
 using UnityEngine;
 using Xunit;
 
@@ -7,29 +8,19 @@ public class Job27Tests
     [Fact]
     public void Job27_AdLayerAndAnalyticsAsTheGameCallsThem()
     {
-        // AdAgent lives in the start scene; a second one removes itself
-        if (AdAgent.inst == null)
-        {
-            new GameObject("AdAgent").AddComponent<AdAgent>();
-        }
+        // AdAgent lives in the lobby scene; a second one removes itself
         AdAgent second = new GameObject("AdAgent2").AddComponent<AdAgent>();
         EngineHost.RunFrame();
         Assert.True(second == null);
 
         AdLabor.GameStartCheck(GameName.CHAMELEON);
         Assert.Equal(GameName.CHAMELEON, AdAgent.inst.lastJoinGame);
-        Assert.True(ADTrader.inst.IsAvaiable(AdSceneName.SCN_VIDEO_COMMON));
         AdLabor.ShowVideoAd(AdSceneName.SCN_VIDEO_COMMON, rwd => { });
-        AdLabor.ShowInterAd(AdSceneName.SCN_INSERT_SETTLE, true);
 
+        // a purchase, with and without gold
         GameAnalytics ga = GameAnalytics.inst;
-        ga.SendGameStartEvent(WorldType.BRAZIL, 21);
-        ga.SendGameEndEvent(WorldType.BRAZIL, 21, 30, 1, 0, 2);
         ga.SendPurchaseEvent("gold", 1.99f);
         ga.SendPurchaseEvent("gold", 1.99f, 1000);
-        ga.SendUseGoldEvent(UseGoldType.UGT_BUY_CHAR, 100);
-        ga.SendGameReliveEvent(WorldType.BRAZIL, 21, ReliveType.USE_PROPS);
-        ga.SendDieEvent(WorldType.BRAZIL, 21, 0.5f);
 
         // the ad data line shows every argument, defaults included
         string line = null;

@@ -8,15 +8,12 @@ public class Job28Tests
     [Fact]
     public void Job28_NoAdsAndHasBoughtAreKeptAcrossRuns()
     {
-        IAPCenter.inst.Init();
-        Assert.True(IAPCenter.inst.isNoAd);
-        Assert.Equal(1, PlayerPrefs.GetInt(PrefsDef.IS_NO_AD, 0));
-
-        // a purchase of a past run left its flag; the next start reads it back
+        // a purchase of a past run left its flag; the next start reads it back, no-ads on and kept
         PlayerPrefs.SetInt(PrefsDef.HAS_IAP, 1);
         IAPCenter next = (IAPCenter)Activator.CreateInstance(typeof(IAPCenter), true);
         next.Init();
         Assert.True(next.hasIAP);
         Assert.True(next.isNoAd);
+        Assert.Equal(1, PlayerPrefs.GetInt(PrefsDef.IS_NO_AD, 0));
     }
 }

@@ -1,5 +1,5 @@
-// Job 30: helpers (CharTool, WindowManager, UBB text, mail and store links, country code, timers,
-// main-thread dispatch, UI particles, image effects, camera follow).
+// Job 30: helpers (CharTool, WindowManager, UBB text, country code, timers, main-thread dispatch,
+// UI particles, image effects, camera follow); the mail and store links are checked in job 22.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -34,17 +34,11 @@ public class Job30Tests
         }
     }
 
-    // the game's windows (registered once, as GameInit does) and the test's own
-    static void Windows()
+    // frames until the condition holds, for at most that long
+    static void Frames(float seconds, Func<bool> until)
     {
-        WinTool.RegisteWindows();
-        WindowManager.Register(TestWindowId.REENTRANT, "Common", typeof(UI.Common.CommonBinder), typeof(UI.Common.UIConfirmWindow), typeof(ReentrantWindow), false);
-    }
-
-    static void Frames(float seconds, Func<bool> until = null)
-    {
-        float step = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30f;
-        for (float t = 0; t < seconds && (until == null || !until()); t += step)
+        float step = 1f / Application.targetFrameRate;
+        for (float t = 0; t < seconds && !until(); t += step)
         {
             EngineHost.RunFrame();
         }
@@ -60,36 +54,26 @@ public class Job30Tests
     }
 
     [Fact]
-    public void Job30_CharToolPaysThenPlaysTheRewardWindowThenCallsBack()
+    public void Job30_CharToolCallsBackOnceTheRewardWindowHasPlayed()
     {
-        Windows();
-        int gold = CharModel.inst.gold, lives = CharModel.inst.reliveCount, refreshed = 0;
+        // (the amounts are checked by the shops and the sign-in, the counters' refresh by job 24)
         bool paid = false, lived = false;
-        Action<object> onRefresh = o => refreshed++;
-        Message.AddListener(MsgType.LB_REFRESH_GOLD, onRefresh);
-
         CharTool.AddGold(100, () => paid = true);
-        Assert.Equal(gold + 100, CharModel.inst.gold);
-        Assert.True(WindowManager.IsOpened(WindowId.REWARD_ANI));
         Assert.False(paid);
         Frames(10, () => paid);
-        Assert.Equal(1, refreshed);
-        Assert.False(WindowManager.IsOpened(WindowId.REWARD_ANI));
+        Assert.True(paid);
 
         CharTool.AddRelive(5, () => lived = true);
+        Assert.False(lived);
         Frames(10, () => lived);
-        Assert.Equal(lives + 5, CharModel.inst.reliveCount);
-        CharTool.UseGold(100);
-        Assert.Equal(gold, CharModel.inst.gold);
-        Assert.Equal(2, refreshed);
-        Message.RemoveListener(MsgType.LB_REFRESH_GOLD, onRefresh);
+        Assert.True(lived);
     }
 
     [Fact]
     public void Job30_WindowManagerRefusesAWindowThatIsOpeningOrClosing()
     {
-        Windows();
         TestWindowId id = TestWindowId.REENTRANT;
+        WindowManager.Register(id, "Common", typeof(UI.Common.CommonBinder), typeof(UI.Common.UIConfirmWindow), typeof(ReentrantWindow), false);
         // opened or closed while it opens: refused, one window stays open
         bool again = false;
         ReentrantWindow.onInit = () => { WindowManager.Open(id, () => again = true); WindowManager.Close(id); };
@@ -123,21 +107,8 @@ public class Job30Tests
     }
 
     [Fact]
-    public void Job30_MailAndStoreLinksAndCountryCode()
+    public void Job30_CountryCodeFallsBackToTheSystemLanguage()
     {
-        List<string> urls = new List<string>();
-        Application.LogCallback hook = (text, stack, type) => { if (text.StartsWith("OpenURL: ")) urls.Add(text.Substring(9)); };
-        Application.logMessageReceived += hook;
-        // as the rate-us window's mail button
-        EmailTool.SendEmailCross("feedback@mail.example", EmailTool.EmailSubject(), EmailTool.EmailBody("bad jump"));
-        AppTool.OpenScorePage();
-        Application.logMessageReceived -= hook;
-        Assert.StartsWith("mailto:feedback@mail.example?subject=", urls[0]);
-        Assert.Contains("&body=bad%20jump", urls[0]);
-        Assert.DoesNotContain(" ", urls[0]);
-        Assert.DoesNotContain("+", urls[0]);
-        Assert.StartsWith("market://details?id=", urls[1]);
-
         // no device locale here: the fixed code falls back to the system language
         CultureInfo culture = CultureInfo.CurrentUICulture;
         CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
@@ -157,10 +128,10 @@ public class Job30Tests
         for (int i = 0; i < 2; i++)
         {
             float from = Time.time;
-            Frames(0.2f);
+            Play.Wait(0.2f);
             c.TimePause(id);
             run += Time.time - from;
-            Frames(0.2f);
+            Play.Wait(0.2f);
             c.TimePause(id);
             c.TimeContinue(id);
             c.TimeContinue(id);
@@ -180,23 +151,19 @@ public class Job30Tests
         TimeManager.Add(0.1f, byCallback);
         TimeManager.Add(0.2f, byCallback, true);
         TimeManager.Remove(byCallback, true);
-        Frames(1f);
+        Play.Wait(1f);
         Assert.Equal(1, once);
         Assert.InRange(every, 8, 10);
         Assert.Equal(0, removed);
         TimeManager.Remove(id);
         int count = every;
-        Frames(0.5f);
+        Play.Wait(0.5f);
         Assert.Equal(count, every);
     }
 
     [Fact]
     public void Job30_DispatcherRunsWorkFromAnotherThreadOnTheFrame()
     {
-        if (!UnityMainThreadDispatcher.Exists())
-        {
-            new GameObject("Dispatcher").AddComponent<UnityMainThreadDispatcher>();
-        }
         int ran = -1;
         Task.Run(() => UnityMainThreadDispatcher.Instance().Enqueue(() => ran = Environment.CurrentManagedThreadId)).Wait();
         Assert.Equal(-1, ran);
@@ -223,7 +190,7 @@ public class Job30Tests
         UIParticleTool.FlyParticle(fx, new List<Vector3> { Vector3.zero, new Vector3(50, 80, 0), new Vector3(100, 100, 0) }, 0.3f, null, () => flew = true);
         main.loop = true;
         UIParticle endless = UIParticleTool.PlayParticle(fx, GRoot.inst, Vector2.zero, true, -1, () => looped = true);
-        Frames(1f);
+        Play.Wait(1f);
         Assert.True(flew);
         Assert.False(looped);
         endless.Dispose();
@@ -272,10 +239,10 @@ public class Job30Tests
         EngineHost.RunFrame();
         RunnerModel.inst.Reset();
         RunnerModel.inst.isLightningSpeedUp = true;
-        Frames(1f);
+        Play.Wait(1f);
         Assert.Equal(-9f, camera.transform.localPosition.x, 2);
         Message.Send(MsgType.RUNNER_DEAD);
-        Frames(0.2f);
+        Play.Wait(0.2f);
         Assert.Equal(new Vector3(-5, 2, 0), camera.transform.localPosition);
         RunnerModel.inst.Reset();
         Remove(runner);

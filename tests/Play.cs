@@ -15,6 +15,7 @@ static class Play
         get { return SceneManager.GetActiveScene().name; }
     }
 
+    // the host's commands ("click PATH", "hit NAME", "wait SECONDS", ...), each one accepted
     public static void Do(params string[] commands)
     {
         foreach (string c in commands)
@@ -44,8 +45,7 @@ static class Play
         {
             WindowManager.Close(WindowId.RATE_US);
         }
-        Assert.NotNull(Win<SelectLevelWindow>());
-        return (UI.Lobby.UISelectLevel)Win<SelectLevelWindow>().contentPane;
+        return Shown<UI.Lobby.UISelectLevel>();
     }
 
     // from the lobby into stage i of the play order (its loading tip already seen)
@@ -60,19 +60,31 @@ static class Play
         return t;
     }
 
-    // the last stage of the play order that has no record yet, so its goals are all open
-    public static StageTemplet FreshStage()
+    // a stage with goals and no record yet, so its goals are all open
+    public static bool Unplayed(StageTemplet s)
     {
-        return Stage(StageTempletData.lstData.FindLastIndex(s => s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null));
+        return s.worldType != WorldType.GUIDE && StageModel.inst.GetRecord(s.worldType, s.stageId) == null;
     }
 
-    public static T Win<T>() where T : Window
+    // into the last unplayed stage of the play order
+    public static StageTemplet FreshStage()
+    {
+        return Stage(StageTempletData.lstData.FindLastIndex(Unplayed));
+    }
+
+    // the shown window, or the view of the shown window, that is a T; else null
+    public static T Shown<T>() where T : GComponent
     {
         foreach (GObject child in GRoot.inst.GetChildren())
         {
-            if (child is T)
+            Window win = child as Window;
+            if (win is T)
             {
                 return (T)child;
+            }
+            if (win != null && win.contentPane is T)
+            {
+                return (T)win.contentPane;
             }
         }
         return null;
@@ -80,7 +92,7 @@ static class Play
 
     public static UIGameUIFrame Frame
     {
-        get { return (UIGameUIFrame)Win<GameUIWindow>().contentPane; }
+        get { return Shown<UIGameUIFrame>(); }
     }
 
     public static Runner Runner
@@ -108,5 +120,12 @@ static class Play
             Message.RemoveListener(type, handler);
         }
         return count;
+    }
+
+    // the next day: the day's videos and clears start again
+    public static void NewDay()
+    {
+        PlayerPrefs.SetString(PrefsDef.DAILY_DATA, "{\"dayOfYear\":0}");
+        DailyDataModel.inst.Init();
     }
 }
