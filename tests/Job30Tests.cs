@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Threading.Tasks;
+using System.Threading;
 using FairyGUI;
 using UnityEngine;
 using Xunit;
@@ -165,7 +165,9 @@ public class Job30Tests
     public void Job30_DispatcherRunsWorkFromAnotherThreadOnTheFrame()
     {
         int ran = -1;
-        Task.Run(() => UnityMainThreadDispatcher.Instance().Enqueue(() => ran = Environment.CurrentManagedThreadId)).Wait();
+        Thread other = new Thread(() => UnityMainThreadDispatcher.Instance().Enqueue(() => ran = Environment.CurrentManagedThreadId));
+        other.Start();
+        other.Join();
         Assert.Equal(-1, ran);
         EngineHost.RunFrame();
         Assert.Equal(Environment.CurrentManagedThreadId, ran);
