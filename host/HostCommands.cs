@@ -13,8 +13,31 @@ public static class HostCommands
     // frames run after each command, so that loads, windows and their animations finish
     const float SETTLE_SECONDS = 1f;
 
+    // commands separated by ';' run one frame apart; the wait follows the last
     public static string Execute(string line)
     {
+        string[] commands = line.Split(';');
+        string output = string.Empty;
+        bool settle = false;
+        for (int i = 0; i < commands.Length && !output.StartsWith("no "); i++)
+        {
+            if (i > 0)
+            {
+                EngineHost.RunFrame();
+            }
+            output = Act(commands[i], out settle);
+        }
+        if (settle)
+        {
+            Wait(SETTLE_SECONDS);
+        }
+        return output;
+    }
+
+    // one command's act; touches and keys are those of the next frame
+    static string Act(string line, out bool settle)
+    {
+        settle = false;
         string[] parts = line.Trim().Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0)
         {
@@ -36,29 +59,59 @@ public static class HostCommands
             case "touch":
                 float x = arg == "left" ? UnityEngine.Screen.width * 0.25f : UnityEngine.Screen.width * 0.75f;
                 EngineHost.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(x, UnityEngine.Screen.height * 0.5f) });
-                EngineHost.RunFrame();
+                break;
+            case "tap":
+                GameObject seen = EngineHost.Find(arg);
+                if (seen == null)
+                {
+                    return "no object " + arg + "\n";
+                }
+                SphereCollider sphere = seen.GetComponent<SphereCollider>();
+                EngineHost.TouchAt(sphere != null ? seen.transform.TransformPoint(sphere.center) : seen.transform.position);
                 break;
             case "key":
                 EngineHost.SetKeysDown(KeyCode.Escape);
-                EngineHost.RunFrame();
                 break;
             case "hit":
+            case "leave":
                 Runner runner = (Runner)UnityEngine.Object.FindObjectOfType(typeof(Runner));
                 GameObject target = EngineHost.Find(arg);
                 if (runner == null || target == null)
                 {
                     return "no runner or no object " + arg + "\n";
                 }
-                EngineHost.Contact(runner.gameObject, target);
+                if (parts[0] == "hit")
+                {
+                    RestOn(runner.gameObject, target);
+                }
+                EngineHost.Contact(runner.gameObject, target, parts[0] == "leave");
                 break;
             case "wait":
                 Wait(float.Parse(arg, CultureInfo.InvariantCulture));
                 return string.Empty;
             default:
-                return "commands: ui, click PATH, touch left|right, key escape, hit NAME, wait SECONDS, quit\n";
+                return "commands: ui, click PATH, touch left|right, tap NAME, key escape, hit NAME, leave NAME, wait SECONDS, quit\n";
         }
-        Wait(SETTLE_SECONDS);
+        settle = true;
         return string.Empty;
+    }
+
+    // a contact with a solid box leaves the runner resting on its top, as the engine's contact would
+    static void RestOn(GameObject runner, GameObject target)
+    {
+        BoxCollider box = target.GetComponent<BoxCollider>();
+        if (box == null || box.isTrigger)
+        {
+            return;
+        }
+        Vector3 centre = target.transform.position;
+        Vector3 half = new Vector3(box.size.x * target.transform.localScale.x, box.size.y * target.transform.localScale.y, box.size.z * target.transform.localScale.z) * 0.5f;
+        Vector3 p = runner.transform.position;
+        float x = Math.Clamp(p.x, centre.x - half.x, centre.x + half.x);
+        float z = Math.Clamp(p.z, centre.z - half.z, centre.z + half.z);
+        runner.transform.position = new Vector3(x, centre.y + half.y + runner.GetComponent<SphereCollider>().radius, z);
+        Rigidbody body = runner.GetComponent<Rigidbody>();
+        body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
     }
 
     public static void Wait(float seconds)

@@ -13,16 +13,16 @@ public static class Scenes
     {
         EngineHost.RegisterScene(SceneName.LOBBY, BuildLobby);
         EngineHost.RegisterScene(SceneName.SCENE_LOAD, () => Make<LoadSceneManager>("LoadSceneManager"));
-        StageTempletData.Init();
-        foreach (StageTemplet templet in StageTempletData.lstData)
-        {
-            EngineHost.RegisterScene(templet.sceneFileName, BuildStage);
-        }
     }
 
     static void BuildLobby()
     {
         Make<GameInit>("GameInit");
+        // the game has loaded its stage table: a scene per stage
+        foreach (StageTemplet templet in StageTempletData.lstData)
+        {
+            EngineHost.RegisterScene(templet.sceneFileName, BuildStage);
+        }
         Make<SceneManagerExtend>("SceneManagerExtend");
         Make<AdAgent>("AdAgent");
         Make<UmengManager>("UmengManager");
@@ -38,7 +38,13 @@ public static class Scenes
         GameObject blackCamera = Make<Camera>("BlackCamera").gameObject;
         blackCamera.SetActive(false);
         Make<LobbyInit>("LobbyInit", c => c.blackCamara = blackCamera);
-        Make<LobbyPlayerRoot>("LobbyPlayerRoot");
+        // the lobby runner and the runner shop's sign, where the main camera sees them
+        Make<LobbyPlayerRoot>("LobbyPlayerRoot", c => c.transform.position = new Vector3(0f, -1.2f, 6f));
+        Make<BoxCollider>("role_change", c =>
+        {
+            c.gameObject.layer = LayerMask.NameToLayer("pai");
+            c.transform.position = new Vector3(3f, 0f, 6f);
+        });
         Make<LobbyHitHandle>("LobbyHitHandle");
     }
 

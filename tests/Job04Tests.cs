@@ -49,6 +49,9 @@ public class Job04Tests
         Assert.Equal("lock", c.cState.selectedPage);
         Assert.Equal("x" + last.needAchievePoint, c.comLock.txtNum.text);
 
+        // the stages an earlier run unlocked play no unlock animation at a start
+        Assert.Equal(0, TestSetup.unlocksAtStart);
+
         // the newly unlocked stage played its unlock animation once
         Assert.DoesNotContain(newest.stageId, StageModel.inst._unlockStage);
         Assert.True(Card(newest).comLockAnim.visible);

@@ -60,31 +60,29 @@ public class Job05_07Tests
     }
 
     [Fact]
-    public void Job07_LobbyRunnerStandsWithRandomIdlesAndIsReplacedWhenTheRunnerChanges()
+    public void Job07_LobbyRunnerPlaysAnIdleWhenTapped_RoleChangeOpensTheShop_ReplacedWhenTheRunnerChanges()
     {
         Play.Lobby();
         GameObject root = EngineHost.Find("LobbyPlayerRoot");
         LobbyPlayer player = root.GetComponentInChildren<LobbyPlayer>();
         int id = CharModel.inst.playerId;
         Assert.Equal(AssetModel.inst.GetPlayerGO(id).name + "(Clone)", player.name);
+        Animator animator = player.GetComponent<Animator>();
+        Play.Do("tap " + player.name);
+        AnimatorStateInfo idle = animator.GetCurrentAnimatorStateInfo(0);
+        Assert.True(idle.IsName("Jiemian_standby_1") || idle.IsName("Jiemian_standby_2"));
 
-        // the runner changes in the runner shop, which loads the runners' models (the tap on
-        // "role_change" that opens it needs a raycast hit, which the stand-in never gives)
-        WindowManager.Open(WindowId.SHOP_RUNNER);
-        Play.Wait(1f);
-        int other = id == 2 ? 1 : 2;
-        CharModel.inst.ChangePlayer(other);
-        Play.Wait(0.5f);
+        // another owned runner chosen in the runner shop replaces it
+        Play.Do("tap role_change");
+        UI.Lobby.UIShopRunnerFrame shop = Play.Shown<UI.Lobby.UIShopRunnerFrame>();
+        int other = id == 1 ? 3 : 1;
+        Play.Turn(shop, other - 1);
+        string button = CharModel.inst.HasAchievePlayer(other) ? "btnSelect" : "btnBuy";
+        Play.Do("click lstRunner/" + (other - 1) + "/frmAvatar/" + button);
+        Assert.Equal(other, CharModel.inst.playerId);
         LobbyPlayer replaced = root.GetComponentInChildren<LobbyPlayer>();
         Assert.True(player == null);
         Assert.Equal(AssetModel.inst.GetPlayerGO(other).name + "(Clone)", replaced.name);
-
-        // it stands, then an idle plays after 1 to 3 s
-        Animator animator = replaced.GetComponent<Animator>();
-        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Jiemian_stand"));
-        Play.Wait(2.6f);
-        AnimatorStateInfo idle = animator.GetCurrentAnimatorStateInfo(0);
-        CharModel.inst.ChangePlayer(id);
-        Assert.True(idle.IsName("Jiemian_standby_1") || idle.IsName("Jiemian_standby_2"));
+        Play.Do("click btnBack");
     }
 }

@@ -68,10 +68,17 @@ public class Job08_10Tests
         Play.Do("touch right", "touch right");
         Assert.Equal(2, Play.Field<int>(r, "_jumpCount"));
 
-        // the same colour lands, the other kills
+        // the same colour lands on it (landing effect), a switch just before a landing speeds up,
+        // the other colour kills
         Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA")));
         Assert.Equal(0, Play.Field<int>(r, "_jumpCount"));
-        Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeB")));
+        Assert.False(Play.Field<bool>(r, "_isInAir"));
+        Assert.NotNull(EngineHost.Find("luodi_block(Clone)"));
+        int speedUps = 0;
+        RunnerModel.inst.AddListener(RunnerEvent.GET_SPEED_UP, o => speedUps++);
+        Play.Do("touch left; hit CubeB");
+        Assert.Equal(1, speedUps);
+        Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA")));
     }
 
     [Fact]

@@ -3,6 +3,7 @@
 using System.Linq;
 using UI.Common;
 using UI.Lobby;
+using UnityEngine;
 using Xunit;
 
 public class Job18Tests
@@ -11,19 +12,9 @@ public class Job18Tests
     public void Job18_RunnerShop_BuySelectAndEarnRunners()
     {
         CharModel.inst.ChangePlayer(1);
-        Play.Lobby();
-        WindowManager.Open(WindowId.SHOP_RUNNER);
-        Play.Wait(1f);
-        UIShopRunnerFrame shop = Play.Shown<UIShopRunnerFrame>();
+        UIShopRunnerFrame shop = Play.RunnerShop();
         UIShopRunnerCom Card(int i) => ((UIShopRunnerRender)shop.lstRunner.GetChildAt(i)).frmAvatar;
-        // the turn buttons bring a runner to the middle, where its buttons are
-        void Turn(int i)
-        {
-            while (shop.lstRunner.selectedIndex != i)
-            {
-                Play.Do(shop.lstRunner.selectedIndex < i ? "click btnRight" : "click btnLeft");
-            }
-        }
+        void Turn(int i) => Play.Turn(shop, i);
         Assert.Equal(5, shop.lstRunner.numItems);
         Assert.Equal(new[] { "free", "signin", "rmb", "gold", "rmb" }, new[] { Card(0), Card(1), Card(2), Card(3), Card(4) }.Select(c => c.ctrlSaleType.selectedPage));
         Assert.Equal(GameText.SALE_RUNNER_4, Card(3).txtGoldPrice.text);
@@ -72,11 +63,12 @@ public class Job18Tests
             Assert.Equal(id, CharModel.inst.playerId);
         }
 
-        // back to an owned runner
+        // back to an owned runner: the lobby runner changes too
         Turn(0);
         Play.Do("click lstRunner/0/frmAvatar/btnSelect");
         Assert.Equal(1, CharModel.inst.playerId);
         Assert.Equal("selected", Card(0).ctrlState.selectedPage);
+        Assert.Equal("player_jichu(Clone)", EngineHost.Find("LobbyPlayerRoot").GetComponentInChildren<LobbyPlayer>().name);
         Play.Do("click btnBack");
         Assert.Null(Play.Shown<UIShopRunnerFrame>());
     }

@@ -60,6 +60,23 @@ static class Play
         return t;
     }
 
+    // the runner shop, opened by tapping "role_change" in the lobby
+    public static UI.Lobby.UIShopRunnerFrame RunnerShop()
+    {
+        Lobby();
+        Do("tap role_change");
+        return Shown<UI.Lobby.UIShopRunnerFrame>();
+    }
+
+    // the shop's turn buttons bring runner card i to the middle, where its buttons are
+    public static void Turn(UI.Lobby.UIShopRunnerFrame shop, int i)
+    {
+        while (shop.lstRunner.selectedIndex != i)
+        {
+            Do(shop.lstRunner.selectedIndex < i ? "click btnRight" : "click btnLeft");
+        }
+    }
+
     // a stage with goals and no record yet, so its goals are all open
     public static bool Unplayed(StageTemplet s)
     {

@@ -92,21 +92,28 @@ namespace UnityEngine
             return null;
         }
 
-        // a contact as the physics engine would report it
-        public static void Contact(GameObject a, GameObject b)
+        // a contact as the physics engine would report it, or its end
+        public static void Contact(GameObject a, GameObject b, bool end = false)
         {
             Collider ca = a.GetComponent<Collider>();
             Collider cb = b.GetComponent<Collider>();
+            string phase = end ? "Exit" : "Enter";
             if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
             {
-                a.SendMessage("OnTriggerEnter", cb);
-                b.SendMessage("OnTriggerEnter", ca);
+                a.SendMessage("OnTrigger" + phase, cb);
+                b.SendMessage("OnTrigger" + phase, ca);
             }
             else
             {
-                a.SendMessage("OnCollisionEnter", new Collision(cb, b));
-                b.SendMessage("OnCollisionEnter", new Collision(ca, a));
+                a.SendMessage("OnCollision" + phase, new Collision(cb, b));
+                b.SendMessage("OnCollision" + phase, new Collision(ca, a));
             }
+        }
+
+        // a touch of the next frame where the main camera sees the point
+        public static void TouchAt(Vector3 point)
+        {
+            SetTouches(new Touch { phase = TouchPhase.Began, position = Camera.main.WorldToScreen(point) });
         }
 
         // ---- scene registry ----

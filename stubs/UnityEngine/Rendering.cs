@@ -56,9 +56,19 @@ namespace UnityEngine
             return transform.position + transform.rotation * new Vector3(x, y, position.z);
         }
 
+        // the screen point where the camera sees a world point
+        internal Vector2 WorldToScreen(Vector3 point)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (point - transform.position);
+            float halfHeight = local.z * (float)Math.Tan(Math.PI / 6.0);
+            float aspect = (float)Screen.width / Screen.height;
+            return new Vector2((local.x / (halfHeight * aspect) + 1f) * 0.5f * Screen.width, (local.y / halfHeight + 1f) * 0.5f * Screen.height);
+        }
+
+        // from the camera through the screen point
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray();
+            return new Ray(transform.position, ScreenToWorldPoint(new Vector3(position.x, position.y, 1f)) - transform.position);
         }
     }
 

@@ -359,10 +359,20 @@ namespace UnityEngine
 
     public struct Ray
     {
+        internal Vector3 origin;
+        internal Vector3 direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction.normalized;
+        }
     }
 
     public struct RaycastHit
     {
-        public Transform transform { get { return null; } }
+        internal Transform _transform;
+
+        public Transform transform { get { return _transform; } }
     }
 }
