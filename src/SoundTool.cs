@@ -1,8 +1,10 @@
 /*
  * Plays the music and the sound effects on two AudioSources of its own, kept across scene loads.
  * The mute switch is saved under PrefsDef.MUTE and sent as SoundEvent.MUTE_UPDATE; while muted,
- * nothing plays.
+ * nothing plays: the master volume (AudioListener.volume) and FairyGUI's one-shot volume
+ * (Stage.soundVolume) are 0, which silences every source, the runner's and the UI's included.
  */
+using FairyGUI;
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -20,6 +22,8 @@ public sealed class SoundTool : ModelBase
     private SoundTool()
     {
         _mute = PlayerPrefs.GetInt(PrefsDef.MUTE, 0) == 1;
+        AudioListener.volume = _mute ? 0f : 1f;
+        Stage.inst.soundVolume = AudioListener.volume;
         GameObject go = new GameObject("SoundTool");
         Object.DontDestroyOnLoad(go);
         _bgmSource = go.AddComponent<AudioSource>();
@@ -40,6 +44,8 @@ public sealed class SoundTool : ModelBase
     {
         _mute = !_mute;
         PlayerPrefs.SetInt(PrefsDef.MUTE, _mute ? 1 : 0);
+        AudioListener.volume = _mute ? 0f : 1f;
+        Stage.inst.soundVolume = AudioListener.volume;
         if (_mute)
         {
             _bgmSource.Stop();

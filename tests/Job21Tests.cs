@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using FairyGUI;
 using UI.Common;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,36 @@ public class Job21Tests
 
         Play.Do("click btnBack");
         Assert.Null(Play.Shown<UISettingFrame>());
+    }
+
+    // muted, neither the runner's skating nor the UI's coin sound is heard; sound on again, both are
+    [Fact]
+    public void Job21_SoundOff_NeitherTheRunnerNorTheUIIsHeard()
+    {
+        Play.Lobby();
+        Play.Do("click btnSetting");
+        if (!SoundTool.inst.IsMute())
+        {
+            Play.Do("click btnSound");
+        }
+        Play.FreshStage();
+        GameObject board = new GameObject("HuaBan");
+        board.AddComponent<BoxCollider>().isTrigger = true;
+        board.AddComponent<HuaBan>();
+        Play.Do("hit HuaBan");
+        Game.PlayRewardAni(RewardAni.STATE_COIN, null);
+        Play.Wait(1f);
+        AudioSource skating = Play.Field<AudioSource>(Play.Runner, "_skatingSource");
+        AudioSource ui = Play.Field<AudioSource>(Stage.inst, "_audio");
+        Assert.True(skating.isPlaying);
+        Assert.Null(skating.heard);
+        Assert.Null(ui.heard);
+
+        SoundTool.inst.SwitchMute();   // the settings' sound button
+        Game.PlayRewardAni(RewardAni.STATE_COIN, null);
+        Play.Wait(1f);
+        Assert.Equal("Skating", skating.heard.name);
+        Assert.Equal("ui_getcoin", ui.heard.name);
     }
 
     [Fact]

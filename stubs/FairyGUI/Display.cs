@@ -165,6 +165,7 @@ namespace FairyGUI
     public class Stage : Container
     {
         private static Stage _inst;
+        private readonly AudioSource _audio;
 
         // touches come from the host through HostInput, never from the screen, so never on UI
         public static bool isTouchOnUI
@@ -187,15 +188,21 @@ namespace FairyGUI
 
         private Stage() : base("Stage")
         {
+            _audio = gameObject.AddComponent<AudioSource>();
         }
 
-        // no sound is played here
+        // scales every one-shot UI sound
+        public float soundVolume { get; set; } = 1f;
+
+        // played on the stage's own source
         public void PlayOneShotSound(AudioClip clip, float volumeScale)
         {
+            _audio.PlayOneShot(clip, volumeScale * soundVolume);
         }
 
         public void PlayOneShotSound(AudioClip clip)
         {
+            PlayOneShotSound(clip, 1f);
         }
 
         // One frame of the UI: timers, tweens, transitions, then each shown window's OnUpdate.

@@ -1,4 +1,4 @@
-// Stand-in for part of the Unity engine: audio (nothing is played; the state is kept).
+// Stand-in for part of the Unity engine: audio (nothing is played; the state is kept, and what would be heard).
 
 namespace UnityEngine.Audio
 {
@@ -18,9 +18,16 @@ namespace UnityEngine
         }
     }
 
+    public sealed class AudioListener : Behaviour
+    {
+        // the master volume: at 0 no source is heard
+        public static float volume { get; set; } = 1f;
+    }
+
     public sealed class AudioSource : Behaviour
     {
         private bool _isPlaying;
+        private AudioClip _oneShot;
 
         public AudioClip clip { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
@@ -35,9 +42,21 @@ namespace UnityEngine
             _isPlaying = clip != null;
         }
 
+        // stand-in only: what is heard from it: its clip while it plays, else its last one-shot heard;
+        // nothing at master volume 0
+        public AudioClip heard
+        {
+            get { return AudioListener.volume > 0f ? (_isPlaying ? clip : _oneShot) : null; }
+        }
+
         public void Stop()
         {
             _isPlaying = false;
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            _oneShot = AudioListener.volume > 0f && volumeScale > 0f ? clip : null;
         }
     }
 }
