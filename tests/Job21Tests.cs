@@ -109,6 +109,13 @@ public class Job21Tests
             Assert.Contains("\"" + stage7 + "\"", screen);
             Assert.DoesNotContain("[SettingWindow]", screen);
             Assert.DoesNotContain("[LangueWindow]", screen);
+
+            // the views' own texts follow: the shop in the new language, then in English again
+            Play.Do("click btnShop");
+            Assert.Contains(code == "ru" ? "\"Бесплатное золото\"" : "\"Ouro grátis\"", HostCommands.Execute("ui"));
+            Play.Do("click btnBack", "click btnSetting", "click btnLangue", "click lstLangue/0", "click btnShop");
+            Assert.Contains("\"Free gold\"", HostCommands.Execute("ui"));
+            Play.Do("click btnBack");
         }
         finally
         {
