@@ -70,7 +70,7 @@ public static class HostCommands
         }
     }
 
-    // the shown windows, top last, with their visible objects
+    // the shown windows, top last, with their shown objects
     static string Screen()
     {
         StringBuilder sb = new StringBuilder();
@@ -89,9 +89,11 @@ public static class HostCommands
     static void Describe(GObject obj, int depth, StringBuilder sb)
     {
         sb.Append(new string(' ', depth * 2)).Append(obj.name).Append(" (").Append(obj.GetType().Name).Append(')');
-        if (!string.IsNullOrEmpty(obj.text))
+        GRichTextField rich = obj as GRichTextField;
+        string text = rich != null ? rich.htmlText : obj.text;
+        if (!string.IsNullOrEmpty(text))
         {
-            sb.Append(" \"").Append(obj.text.Replace("\n", "\\n")).Append('"');
+            sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
         }
         GButton button = obj as GButton;
         if (button != null && button.selected)
@@ -111,7 +113,7 @@ public static class HostCommands
         {
             foreach (GObject child in com.GetChildren())
             {
-                if (child.visible)
+                if (HostInput.Shown(child))
                 {
                     Describe(child, depth + 1, sb);
                 }
@@ -120,7 +122,7 @@ public static class HostCommands
     }
 
     // names separated by '/' from the top window's content pane down, a list item by its index;
-    // a bare name is the first visible object so named, top window first
+    // a bare name is the first shown object so named, top window first; none when hidden
     public static GObject Find(string path)
     {
         GObject[] windows = GRoot.inst.GetChildren();
@@ -151,6 +153,10 @@ public static class HostCommands
                 return null;
             }
             obj = com is GList && int.TryParse(name, out index) && index < com.GetChildren().Length ? com.GetChildAt(index) : com.GetChild(name);
+            if (obj == null || !HostInput.Shown(obj))
+            {
+                return null;
+            }
         }
         return obj;
     }
@@ -159,7 +165,7 @@ public static class HostCommands
     {
         foreach (GObject child in com.GetChildren())
         {
-            if (!child.visible)
+            if (!HostInput.Shown(child))
             {
                 continue;
             }

@@ -280,7 +280,8 @@ namespace FairyGUI
         }
     }
 
-    // Plays for duration x times after a delay, runs its hooks at their times, then the callback.
+    // Plays for duration x times after a delay, runs its hooks and sets its pages at their times, then
+    // the callback.
     public class Transition
     {
         private class Hook
@@ -315,6 +316,16 @@ namespace FairyGUI
                 Hook h = new Hook();
                 h.label = hx.GetAttribute("label");
                 h.time = XML.ParseFloat(hx.GetAttribute("time"));
+                _hooks.Add(h);
+            }
+            // a page set at a time: a hook of its own
+            foreach (XML sx in xml.Elements("set"))
+            {
+                Hook h = new Hook();
+                string controller = sx.GetAttribute("controller");
+                string page = sx.GetAttribute("page");
+                h.time = XML.ParseFloat(sx.GetAttribute("time"));
+                h.callback = () => _owner.GetController(controller).SetSelectedPage(page);
                 _hooks.Add(h);
             }
         }

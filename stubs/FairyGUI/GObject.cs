@@ -31,6 +31,9 @@ namespace FairyGUI
         internal GComponent _parent;
         internal PackageItem _packageItem;
         internal bool _disposed;
+        // display gear from the view: shown only while this controller of the parent is on one of the pages
+        internal string _gearController;
+        internal string[] _gearPages;
 
         public string name = "";
         public int initWidth;

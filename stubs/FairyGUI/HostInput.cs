@@ -1,9 +1,19 @@
 // Stand-in only (not part of FairyGUI's API): input for the host and the tests, in place of touches
 // on the screen.
+using System;
+
 namespace FairyGUI
 {
     public static class HostInput
     {
+        // Whether the object shows: visible and, with a display gear, its parent's controller on one
+        // of the gear's pages.
+        public static bool Shown(GObject obj)
+        {
+            return obj.visible && (obj._gearController == null
+                || Array.IndexOf(obj._gearPages, obj.parent.GetController(obj._gearController).selectedPage) >= 0);
+        }
+
         // A click as a touch on the object would give: nothing when the object or one of its parents
         // is hidden, untouchable or disabled, or when a shown modal window lies above it (its modal
         // layer takes the touch); else a window with bringToFontOnClick comes to the
@@ -13,7 +23,7 @@ namespace FairyGUI
         {
             for (GObject p = obj; p != null; p = p.parent)
             {
-                if (!p.visible || !p.touchable || !p.enabled)
+                if (!Shown(p) || !p.touchable || !p.enabled)
                 {
                     return;
                 }

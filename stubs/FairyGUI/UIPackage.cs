@@ -8,8 +8,10 @@
 //       <controller name="cState" pages="lock,unplay,played"/>
 //       <transition name="t0" duration="0.3">
 //         <hook label="soundTag" time="0.1"/>
+//         <set controller="cState" page="played" time="0.3"/>
 //       </transition>
 //       <child name="btnBack" kind="button"/>
+//       <child name="btnPlay" kind="button" controller="cState" pages="unplay,played"/>
 //       <child name="comGoldVal" kind="component" src="Common/GoldValCom"/>
 //       <child name="lstGoods" kind="list" default="ShopGoodsRender"/>
 //       <child name="title" kind="text" text="Shop" visible="false" x="0" y="0" width="100" height="30"/>
@@ -24,12 +26,16 @@
 //   ConstructFromXML runs (all inside ConstructFromResource).
 // - controller: name and its page names in order; selectedIndex is 0 at start.
 // - transition: name and an optional duration in seconds (default 0.3); hooks give a label and a
-//   time, and SetHook(label, callback) runs the callback at that time.
-// - child: name and kind: image (GImage), text (GTextField), richtext (GRichTextField),
-//   loader (GLoader), graph (GGraph), group (GGroup), button (GButton), label, component
+//   time, and SetHook(label, callback) runs the callback at that time; a set gives a controller of
+//   the item and a page of it, selected at that time (a transition that ends on a page sets it at
+//   its duration).
+// - child: name and kind: image (GImage), text (GTextField), richtext (GRichTextField, its
+//   text rendered through UBBParser.inst), loader (GLoader), graph (GGraph), group (GGroup), button (GButton), label, component
 //   (GComponent), list (GList), progressbar (GProgressBar). Optional: src (build the child from
 //   that item: "ItemName" of this package or "Package/ItemName"), default (a list's default item,
-//   same naming), text, visible ("false" hides it), x, y, width, height (else the src item's size).
+//   same naming), text, visible ("false" hides it), x, y, width, height (else the src item's size),
+//   controller and pages (display gear: the child shows only while that controller of the item is on
+//   one of those pages, given by name and separated by commas; on the others it is hidden).
 // - Strings: UIPackage.SetStringsSource(xml) with
 //   <resources><string name="Package/ItemName/childName">text</string>...</resources>
 //   gives that child that text in every object built afterwards from that item.
@@ -266,6 +272,11 @@ namespace FairyGUI
             if (cx.GetAttribute("visible") == "false")
             {
                 child.visible = false;
+            }
+            if (cx.GetAttribute("controller") != null)
+            {
+                child._gearController = cx.GetAttribute("controller");
+                child._gearPages = cx.GetAttribute("pages").Split(',');
             }
             string text = cx.GetAttribute("text");
             string translated;

@@ -1,6 +1,7 @@
 // Stand-in for part of FairyGUI: the leaf objects (GImage, GTextField, GRichTextField, GLoader,
 // GGraph, GGroup) and the component kinds (GButton, label, GProgressBar, GList).
 using System;
+using FairyGUI.Utils;
 using UnityEngine;
 
 namespace FairyGUI
@@ -16,8 +17,14 @@ namespace FairyGUI
         public Color color { get; set; } = Color.black;
     }
 
+    // Renders its text as FairyGUI's rich text does: through UBBParser.inst.
     public class GRichTextField : GTextField
     {
+        // stand-in extra: the text as rendered (for the host's screen print)
+        public string htmlText
+        {
+            get { return text != null ? UBBParser.inst.Parse(text) : null; }
+        }
     }
 
     public class GLoader : GObject
