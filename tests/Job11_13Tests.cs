@@ -36,8 +36,11 @@ public class Job11_13Tests
             CharModel.inst.AddReliveCount(1);
         }
         int lives = CharModel.inst.reliveCount;
-        // the ask comes after the dead effect (about 1.1 s) and counts down from 5
+        // no relive button while running; the ask comes after the dead effect (about 1.1 s), counts
+        // down from 5 and offers a life, not the video
+        Assert.False(Play.Shows("btnRelive") || Play.Shows("btnWatch"));
         Play.Do("hit CubeA", "wait 1.5");
+        Assert.False(Play.Shows("btnWatch"));
         Assert.Equal("reliveAsk", Play.Frame.cState.selectedPage);
         Assert.Equal("normal", Play.Frame.comAsk.cState.selectedPage);
         Assert.Equal("4", Play.Frame.comAsk.txtCountDown.text);
@@ -63,6 +66,8 @@ public class Job11_13Tests
         Play.Do("hit CubeA", "wait 1.5");
         Assert.Equal("reliveAsk", Play.Frame.cState.selectedPage);
         Assert.Equal("reliveUseOut", Play.Frame.comAsk.cState.selectedPage);
+        Assert.False(Play.Shows("btnRelive"));
+        Assert.True(Play.Shows("btnWatch"));
         Play.Wait(6f);
         CharModel.inst.AddReliveCount(lives);
         Assert.Equal("normal", Play.Frame.cState.selectedPage);
@@ -125,6 +130,8 @@ public class Job11_13Tests
         Assert.Equal(string.Format("{0:N3}", record.bestTime), menu.txtFinishTime.text);
         Assert.Equal(t.title, menu.levelName.text);
         Play.Do("click btnWatchDouble");
+        // the goals got for the first time end their animation on "get"
+        Assert.Equal(new[] { "get", "get" }, new[] { menu.comAchive1.cState.selectedPage, menu.comAchive2.cState.selectedPage });
         Assert.Equal(gold + 2 * reward, CharModel.inst.gold);
         Assert.Equal(reward.ToString(), menu.doubleCoin.txtCoin.text);
 

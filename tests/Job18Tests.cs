@@ -38,17 +38,18 @@ public class Job18Tests
         Assert.Equal(owns2 ? "unselected" : "unachieved", Card(1).ctrlState.selectedPage);
 
         // runner 2 comes with the sign-in: a notice while it is not owned
-        Play.Do("click lstRunner/1/frmAvatar/btnBuy");
-        UIConfirmWindow note = Play.Shown<UIConfirmWindow>();
-        Assert.Equal(owns2 ? null : GameText.SHOP_TIPS_1, note == null ? null : note.txtContent.text);
-        if (note != null)
+        Assert.Equal(!owns2, Play.Shows("lstRunner/1/frmAvatar/btnBuy"));
+        if (!owns2)
         {
+            Play.Do("click lstRunner/1/frmAvatar/btnBuy");
+            Assert.Equal(GameText.SHOP_TIPS_1, Play.Shown<UIConfirmWindow>().txtContent.text);
             Play.Do("click btnClose");
         }
 
         // runner 4 for 14888 gold: asked; not enough, then enough
         CharModel.inst.UseGold(CharModel.inst.gold);
         Turn(3);
+        Assert.False(Play.Shows("lstRunner/3/frmAvatar/btnSelect"));
         Play.Do("click lstRunner/3/frmAvatar/btnBuy");
         Assert.Equal(string.Format(GameText.SHOP_TIPS_2, 14888, PlayerTempletData.GetTemplet(4).szName), Play.Shown<UIAskWindow>().txtContent.text);
         Play.Do("click btnConfirm");

@@ -24,6 +24,12 @@ static class Play
         }
     }
 
+    // whether "click PATH" finds a shown object there
+    public static bool Shows(string path)
+    {
+        return HostCommands.Find(path) != null;
+    }
+
     public static void Wait(float seconds)
     {
         HostCommands.Wait(seconds);
