@@ -29,9 +29,9 @@
 //   time, and SetHook(label, callback) runs the callback at that time; a set gives a controller of
 //   the item and a page of it, selected at that time (a transition that ends on a page sets it at
 //   its duration).
-// - child: name and kind: image (GImage), text (GTextField), richtext (GRichTextField, its
-//   text rendered through UBBParser.inst), loader (GLoader), graph (GGraph), group (GGroup), button (GButton), label, component
-//   (GComponent), list (GList), progressbar (GProgressBar). Optional: src (build the child from
+// - child: name and kind: image (GImage), text (GTextField), richtext (GRichTextField, its text
+//   rendered through UBBParser.inst), loader (GLoader), graph (GGraph), group (GGroup), button
+//   (GButton), label, component (GComponent), list (GList), progressbar (GProgressBar). Optional: src (build the child from
 //   that item: "ItemName" of this package or "Package/ItemName"), default (a list's default item,
 //   same naming), text, visible ("false" hides it), x, y, width, height (else the src item's size),
 //   controller and pages (display gear: the child shows only while that controller of the item is on
