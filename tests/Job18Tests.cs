@@ -55,11 +55,11 @@ public class Job18Tests
         Assert.Equal(4, CharModel.inst.playerId);
         Assert.Equal("selected", Card(3).ctrlState.selectedPage);
 
-        // runners 3 and 5 by video: owned and chosen
+        // runners 3 and 5 by video (3 may be owned already, job 7): owned and chosen
         foreach (int id in new[] { 3, 5 })
         {
             Turn(id - 1);
-            Play.Do("click lstRunner/" + (id - 1) + "/frmAvatar/btnBuy");
+            Play.Do("click lstRunner/" + (id - 1) + "/frmAvatar/" + (CharModel.inst.HasAchievePlayer(id) ? "btnSelect" : "btnBuy"));
             Assert.True(CharModel.inst.HasAchievePlayer(id));
             Assert.Equal(id, CharModel.inst.playerId);
         }
