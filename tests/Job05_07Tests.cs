@@ -1,4 +1,5 @@
 // Jobs 5-7: entering a stage from its card, the loading tip, the lobby runner.
+using System;
 using UI.Common;
 using UI.Lobby;
 using UnityEngine;
@@ -68,9 +69,25 @@ public class Job05_07Tests
         int id = CharModel.inst.playerId;
         Assert.Equal(AssetModel.inst.GetPlayerGO(id).name + "(Clone)", player.name);
         Animator animator = player.GetComponent<Animator>();
+        bool Idle() => animator.GetCurrentAnimatorStateInfo(0).IsName("Jiemian_standby_1") || animator.GetCurrentAnimatorStateInfo(0).IsName("Jiemian_standby_2");
+        bool Stands() => animator.GetCurrentAnimatorStateInfo(0).IsName("Jiemian_stand");
+        void WaitFor(Func<bool> state)
+        {
+            for (int i = 0; i < 100 && !state(); i++)
+            {
+                Play.Wait(0.1f);
+            }
+        }
+
+        // it stands, a tap plays an idle, which ends on the stand; another idle follows
+        WaitFor(Stands);
+        Assert.True(Stands());
         Play.Do("tap " + player.name);
-        AnimatorStateInfo idle = animator.GetCurrentAnimatorStateInfo(0);
-        Assert.True(idle.IsName("Jiemian_standby_1") || idle.IsName("Jiemian_standby_2"));
+        Assert.True(Idle());
+        WaitFor(Stands);
+        Assert.True(Stands());
+        WaitFor(Idle);
+        Assert.True(Idle());
 
         // another owned runner chosen in the runner shop replaces it
         Play.Do("tap role_change");

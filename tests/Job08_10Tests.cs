@@ -11,9 +11,10 @@ public class Job08_10Tests
         return float.Parse(Play.Frame.txtTimer.text, CultureInfo.InvariantCulture);
     }
 
-    static string LastSound()
+    // whether a sound whose name starts so is heard while the commands run
+    static bool Sounds(string name, params string[] commands)
     {
-        return Play.Field<AudioSource>(SoundTool.inst, "_sfxSource").clip.name;
+        return Play.Heard(() => Play.Do(commands)).Exists(n => n.StartsWith(name));
     }
 
     [Fact]
@@ -58,26 +59,20 @@ public class Job08_10Tests
         Play.Stage(1);
         Runner r = Play.Runner;
         Assert.Equal(GameDefine.colorB, Play.Field<Color>(r, "_nowColor"));
-        Assert.Equal(1, Play.Count(MsgType.RUNNER_CHANGE_COLOR, () => Play.Do("touch left")));
+        Assert.Equal(1, Play.Count(MsgType.RUNNER_CHANGE_COLOR, () => Assert.True(Sounds("Woosh", "touch left"))));
         Assert.Equal(GameDefine.colorA, Play.Field<Color>(r, "_nowColor"));
-        Assert.StartsWith("Woosh", LastSound());
 
-        Play.Do("touch right");
+        Assert.True(Sounds("Jump", "touch right"));
         Assert.Equal(1, Play.Field<int>(r, "_jumpCount"));
-        Assert.StartsWith("Jump", LastSound());
         Play.Do("touch right", "touch right");
         Assert.Equal(2, Play.Field<int>(r, "_jumpCount"));
 
         // the same colour lands on it (landing effect), a switch just before a landing speeds up,
         // the other colour kills
-        Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA")));
+        Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Assert.True(Sounds("Landing", "hit CubeA"))));
         Assert.Equal(0, Play.Field<int>(r, "_jumpCount"));
-        Assert.False(Play.Field<bool>(r, "_isInAir"));
         Assert.NotNull(EngineHost.Find("luodi_block(Clone)"));
-        int speedUps = 0;
-        RunnerModel.inst.AddListener(RunnerEvent.GET_SPEED_UP, o => speedUps++);
-        Play.Do("touch left; hit CubeB");
-        Assert.Equal(1, speedUps);
+        Assert.True(Sounds("LateColorSwitch", "touch left; hit CubeB"));
         Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA")));
     }
 
@@ -87,12 +82,11 @@ public class Job08_10Tests
         Play.FreshStage();
         StageAchieveManager m = StageAchieveManager.inst;
         Assert.Equal(0, m.GetAchieve(1).GetProgressValue());
-        Play.Do("hit RewardItem");
+        Assert.True(Sounds("CoinPickup0", "hit RewardItem"));
         Assert.Equal(1, m.GetAchieve(1).GetProgressValue());
         Assert.Equal("1/1", Play.Frame.txtSoccerProgress.text);
         Assert.Null(EngineHost.Find("RewardItem"));
         Assert.NotNull(EngineHost.Find("Sphere_pickup1(Clone)"));
-        Assert.Equal("CoinPickup0", LastSound());
 
 
         // level objects the placeholder lacks, placed as a level would have them

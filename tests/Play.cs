@@ -1,6 +1,7 @@
 // Test driver: brings the one shared game to a state as a player would, through the host's
 // commands and scenes, and reads what the screen shows.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using FairyGUI;
 using UI.Chameleon;
@@ -126,6 +127,23 @@ static class Play
     public static T Field<T>(object obj, string name)
     {
         return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
+    }
+
+    // the names of the sounds heard while the action runs
+    public static List<string> Heard(Action action)
+    {
+        List<string> heard = new List<string>();
+        Action<AudioClip> handler = clip => heard.Add(clip.name);
+        AudioSource.onHeard += handler;
+        try
+        {
+            action();
+        }
+        finally
+        {
+            AudioSource.onHeard -= handler;
+        }
+        return heard;
     }
 
     // counts the messages of one type sent while the action runs

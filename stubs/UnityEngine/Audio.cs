@@ -37,9 +37,16 @@ namespace UnityEngine
             get { return _isPlaying; }
         }
 
+        // stand-in only: raised with each clip that starts and is heard, for the tests to follow
+        public static event System.Action<AudioClip> onHeard;
+
         public void Play()
         {
             _isPlaying = clip != null;
+            if (heard != null && onHeard != null)
+            {
+                onHeard(clip);
+            }
         }
 
         // stand-in only: what is heard from it: its clip while it plays, else its last one-shot heard;
@@ -57,6 +64,10 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             _oneShot = AudioListener.volume > 0f && volumeScale > 0f ? clip : null;
+            if (_oneShot != null && onHeard != null)
+            {
+                onHeard(clip);
+            }
         }
     }
 }

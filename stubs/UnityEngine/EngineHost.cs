@@ -62,6 +62,13 @@ namespace UnityEngine
             RunStarts();
             CallAll("Update");
             RunCoroutines();
+            foreach (Animator animator in LiveComponents<Animator>())
+            {
+                if (animator.gameObject.activeInHierarchy)
+                {
+                    animator.Tick();
+                }
+            }
             RunInvokes();
             ProcessDestroys();
             ProcessLoads();

@@ -22,6 +22,17 @@
 //   field's type); for a List field, names separated by ',' give the list.
 // The template is kept inactive outside the scene (no Awake); Instantiate makes the live copies, whose root
 // takes the file's "active" flag.
+// - An Animator's runtimeAnimatorController = the Resources path of a .controller file, its placeholder clips:
+//
+//   <AnimatorController>
+//     <State name="Run" length="0.5" next="Run">
+//       <Event time="0.25" method="OnRunStep"/>
+//     </State>
+//   </AnimatorController>
+//
+//   a State: the animator state's name, its length in seconds, the state it goes to at its end (none: it stays),
+//   and its events, each calling the method on the animator's object at its time; a state not described stays
+//   as played.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -131,6 +142,24 @@ namespace UnityEngine
                 }
             }
             return go;
+        }
+
+        internal static RuntimeAnimatorController ReadController(string file)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            RuntimeAnimatorController controller = new RuntimeAnimatorController();
+            foreach (XmlElement state in doc.DocumentElement.GetElementsByTagName("State"))
+            {
+                AnimatorClip clip = new AnimatorClip { length = float.Parse(state.GetAttribute("length"), CultureInfo.InvariantCulture) };
+                clip.next = state.HasAttribute("next") ? Animator.StringToHash(state.GetAttribute("next")) : 0;
+                foreach (XmlElement e in state.GetElementsByTagName("Event"))
+                {
+                    clip.events.Add(new KeyValuePair<float, string>(float.Parse(e.GetAttribute("time"), CultureInfo.InvariantCulture), e.GetAttribute("method")));
+                }
+                controller._clips[Animator.StringToHash(state.GetAttribute("name"))] = clip;
+            }
+            return controller;
         }
 
         private static Component ReadComponent(GameObject go, XmlElement el, List<PendingRef> refs, HashSet<Component> declared)
@@ -309,6 +338,10 @@ namespace UnityEngine
             if (type == typeof(Material))
             {
                 return new Material { name = text };
+            }
+            if (type == typeof(RuntimeAnimatorController))
+            {
+                return Resources.Load<RuntimeAnimatorController>(text);
             }
             float[] n = Array.ConvertAll(text.Split(','), s => float.Parse(s.Trim(), inv));
             if (type == typeof(Vector2))

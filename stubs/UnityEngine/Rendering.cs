@@ -1,5 +1,6 @@
 // Stand-in for part of the Unity engine: camera, renderers, materials, textures, meshes, particles and animator.
-// Nothing is drawn; these keep what the game sets and read it back.
+// Nothing is drawn; these keep what the game sets and read it back. The animator plays placeholder clips: a
+// state that its controller describes (format in PrefabReader.cs) raises its events and moves on at its end.
 using System;
 using System.Collections.Generic;
 
@@ -385,6 +386,15 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object
     {
+        // placeholder clips by state hash
+        internal readonly Dictionary<int, AnimatorClip> _clips = new Dictionary<int, AnimatorClip>();
+    }
+
+    internal class AnimatorClip
+    {
+        public float length;
+        public int next;
+        public readonly List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
     }
 
     public struct AnimatorStateInfo
@@ -407,6 +417,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private AnimatorStateInfo _state;
+        private float _clipTime;
         private readonly Dictionary<int, bool> _bools = new Dictionary<int, bool>();
         private readonly Dictionary<int, int> _ints = new Dictionary<int, int>();
 
@@ -436,6 +447,32 @@ namespace UnityEngine
         public void Play(int stateNameHash)
         {
             _state = new AnimatorStateInfo { _hash = stateNameHash, _startTime = Time.time };
+            _clipTime = -1f;
+        }
+
+        // once a frame: the current state's clip raises the events it has passed, as animation events
+        // call methods on the object, and goes on to its next state at its end
+        internal void Tick()
+        {
+            AnimatorClip clip;
+            int hash = _state._hash;
+            if (!enabled || runtimeAnimatorController == null || !runtimeAnimatorController._clips.TryGetValue(hash, out clip))
+            {
+                return;
+            }
+            float from = _clipTime;
+            _clipTime = Time.time - _state._startTime;
+            foreach (KeyValuePair<float, string> e in clip.events)
+            {
+                if (e.Key > from && e.Key <= _clipTime && _state._hash == hash)
+                {
+                    gameObject.SendMessage(e.Value);
+                }
+            }
+            if (_state._hash == hash && clip.next != 0 && _clipTime >= clip.length)
+            {
+                Play(clip.next);
+            }
         }
 
         public void CrossFade(int stateHashName, float normalizedTransitionDuration)

@@ -2,7 +2,8 @@
 // ResourceRequest and AssetBundle.
 //
 // Resources.Load(path) takes the first file (by ordinal name) in the folder of the path whose name without
-// extension matches: a .prefab file gives a GameObject template (format in PrefabReader.cs), other text files
+// extension matches: a .prefab file gives a GameObject template, a .controller file a RuntimeAnimatorController
+// with placeholder clips (formats in PrefabReader.cs), other text files
 // give a TextAsset, and when AudioClip, Texture/Texture2D or Material is asked for, any file of that name gives
 // a blank placeholder of that type named after the file. Nothing at the path gives null.
 using System;
@@ -122,6 +123,11 @@ namespace UnityEngine
                     _prefabs[file] = prefab;
                 }
                 asset = prefab;
+            }
+            else if (ext == ".controller")
+            {
+                asset = PrefabReader.ReadController(file);
+                asset.name = name;
             }
             else
             {
