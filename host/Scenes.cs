@@ -60,7 +60,7 @@ public static class Scenes
         runner.gravity = -30f;
         runner.normalSpeed = 10f;
         runner.switchColorAddSpeed = 4f;
-        runner.lightningSpeedUp = 6f;
+        runner.lightningSpeedUp = 15f;
         runner.jumpSpeed = 12f;
         runner.jumpHoldSpeed = 20f;
         rig.AddComponent<Rigidbody>();
