@@ -2,9 +2,10 @@
  * The host's part of the engine: builds the scenes, whose assets are not in the project, from the
  * game's own components. The stage is one placeholder, a stand-in for the missing level assets
  * and not a level: a start, the runner rig, one platform of each colour, a ball, a relive
- * checkpoint and the end sign.
+ * checkpoint, the end sign and one of each other kind of level object.
  */
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -94,6 +95,95 @@ public static class Scenes
             Trigger(c, 40f);
         });
         Make<EndSign>("EndSign", c => Trigger(c, 100f));
+
+        // one of each other kind of level object, along the run
+        Make<GuideTrigger>("GuideTrigger", c =>
+        {
+            c.guideId = 2;
+            c.checkJump = true;
+            c.timeScale = 0.1f;
+            Trigger(c, 5f);
+        });
+        Make<ChangeColorDoor>("ChangeColorDoor", c => Trigger(c, 15f));
+        Make<CrossA>("CrossA", c => Trigger(c, 25f));
+        Make<CrossB>("CrossB", c => Trigger(c, 27f));
+        Make<RewardItem>("Flag", c =>
+        {
+            c.itemType = RewardItemType.GUOQI;
+            c.gameObject.tag = "RewardItem";
+            Trigger(c, 35f);
+        });
+        Make<Lightning>("Lightning", c => Trigger(c, 45f));
+        Make<HuaBan>("HuaBan", c => Trigger(c, 50f));
+        Make<Fan>("Fan", c =>
+        {
+            JsonUtility.FromJsonOverwrite("{\"_fanSpeed\": 40, \"_maxSpeed\": 12}", c);
+            Trigger(c, 55f);
+        });
+        Transform jumpTarget = Make<Transform>("JumpTarget", c => c.position = new Vector3(70f, 2f, 0f));
+        Make<JumpStart>("JumpStart", c =>
+        {
+            c.second = 1f;
+            c.toPos = jumpTarget;
+            Trigger(c, 60f);
+        });
+        Platform<AutoWayA>("AutoWayA", 72f, ColorRender);
+        Platform<AutoWayB>("AutoWayB", 74f, ColorRender);
+        Platform<LockCube>("LockCube", 76f, c =>
+        {
+            c.gameObject.tag = "LockCube";
+            c.lstRender4Change = new List<MeshRenderer> { c.GetComponent<MeshRenderer>() };
+            c.lstObj4Hide = new List<GameObject> { Child(c.gameObject, "Lock") };
+        });
+        Platform<BlackCube>("BlackCube", 78f);
+        DropSoccer soccer = Make<DropSoccer>("DropSoccer", c =>
+        {
+            c.gameObject.AddComponent<Rigidbody>();
+            c.gameObject.AddComponent<SphereCollider>();
+            c.gameObject.AddComponent<MeshRenderer>();
+            ColorRender(c);
+            c.transform.position = new Vector3(84f, 5f, 0f);
+        });
+        Make<SoccerTrigger>("SoccerTrigger", c =>
+        {
+            c.dropSoccer = soccer;
+            Trigger(c, 80f);
+        });
+        RotateRunway runway = Platform<RotateRunway>("RotateRunway", 88f, c => c.animator = c.gameObject.AddComponent<Animator>());
+        Make<PlatTrigger>("PlatTrigger", c =>
+        {
+            c.rotateRunway = runway;
+            Trigger(c, 86f);
+        });
+        // held by its hinge in a level; the stand-in has no joints
+        Platform<Seesaw>("Seesaw", 90f, c => c.gameObject.AddComponent<Rigidbody>().useGravity = false);
+        Make<ParticleTrigger>("ParticleTrigger", c =>
+        {
+            c.lstParticle = new List<ParticleSystem> { Child(c.gameObject, "Particle").AddComponent<ParticleSystem>() };
+            Trigger(c, 92f);
+        });
+        Make<RunToDirection>("RunToDirection", c =>
+        {
+            c.runDirection = RunDirection.Z;
+            Trigger(c, 94f);
+        });
+        Make<Movie>("Movie", c =>
+        {
+            c.cutsceneMovie = "Cutscene";
+            Trigger(c, 96f);
+        });
+        // the kill floor under the whole run
+        Platform<Scene.Plane>("Plane", 50f, c =>
+        {
+            c.transform.position = new Vector3(50f, -20f, 0f);
+            c.transform.localScale = new Vector3(120f, 1f, 120f);
+        });
+    }
+
+    // a coloured object's renderer, recoloured by its DynamicColorRender
+    static void ColorRender(Component c)
+    {
+        c.gameObject.AddComponent<DynamicColorRender>().lstRender = new List<Renderer> { c.GetComponent<MeshRenderer>() };
     }
 
     // an object of the scene with one component, whose values are set before its Awake
@@ -117,13 +207,17 @@ public static class Scenes
         return go;
     }
 
-    static void Platform<T>(string name, float x) where T : MonoBehaviour
+    static T Platform<T>(string name, float x, Action<T> setup = null) where T : MonoBehaviour
     {
-        Make<T>(name, c =>
+        return Make<T>(name, c =>
         {
             c.gameObject.AddComponent<MeshRenderer>();
             c.gameObject.AddComponent<BoxCollider>();
             c.transform.position = new Vector3(x, -1f, 0f);
+            if (setup != null)
+            {
+                setup(c);
+            }
         });
     }
 

@@ -42,7 +42,7 @@ public class Job08_10Tests
         Assert.True(Timer() > time);
         Assert.Equal("x" + CharModel.inst.reliveCount, Play.Frame.txtLifeNum.text);
         Assert.True(Play.Frame.iconSoccer.visible);
-        Assert.EndsWith("/1", Play.Frame.txtSoccerProgress.text);
+        Assert.EndsWith("/2", Play.Frame.txtSoccerProgress.text);
         AudioSource music = Play.Field<AudioSource>(SoundTool.inst, "_bgmSource");
         Assert.Equal("brazil", music.clip.name);
         Assert.Equal(!SoundTool.inst.IsMute(), music.isPlaying);
@@ -82,23 +82,27 @@ public class Job08_10Tests
     }
 
     [Fact]
-    public void Job10_BallSkateboardAndGuideTrigger()
+    public void Job10_PickUpsSpeedUpsFanGateJumpGuideTurnAndTriggeredObjects()
     {
         Play.FreshStage();
-        StageAchieveManager m = StageAchieveManager.inst;
-        Assert.Equal(0, m.GetAchieve(1).GetProgressValue());
+        Runner r = Play.Runner;
+        // the ball and the flag count towards the balls goal, each with its effect and sound
+        Assert.Equal(0, StageAchieveManager.inst.GetAchieve(1).GetProgressValue());
         Play.Do("hit RewardItem");
-        Assert.Equal(1, m.GetAchieve(1).GetProgressValue());
-        Assert.Equal("1/1", Play.Frame.txtSoccerProgress.text);
+        Assert.Equal("1/2", Play.Frame.txtSoccerProgress.text);
         Assert.Null(EngineHost.Find("RewardItem"));
         Assert.NotNull(EngineHost.Find("Sphere_pickup1(Clone)"));
         Assert.Equal("CoinPickup0", LastSound());
+        Play.Do("hit Flag");
+        Assert.Equal("2/2", Play.Frame.txtSoccerProgress.text);
+        Assert.NotNull(EngineHost.Find("Guoqi_pickup1(Clone)"));
+        Assert.Equal("CoinPickup2", LastSound());
 
-
-        // level objects the placeholder lacks, placed as a level would have them
-        GameObject board = new GameObject("HuaBan");
-        board.AddComponent<BoxCollider>().isTrigger = true;
-        board.AddComponent<HuaBan>();
+        // lightning: 1 s at lightningSpeedUp; the skateboard's timer bar runs out
+        float x = r.transform.position.x;
+        Play.Do("hit Lightning");
+        Assert.InRange(r.transform.position.x - x, r.lightningSpeedUp - 1f, r.lightningSpeedUp + 1f);
+        GameObject board = EngineHost.Find("HuaBan");
         Play.Do("hit HuaBan");
         Assert.False(board.activeSelf);
         Assert.True(RunnerModel.inst.hasHuaban);
@@ -107,11 +111,21 @@ public class Job08_10Tests
         Assert.False(RunnerModel.inst.hasHuaban);
         Assert.False(Play.Frame.barItemTimer.visible);
 
-        GuideTrigger guide = new GameObject("GuideTrigger").AddComponent<GuideTrigger>();
-        guide.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-        guide.guideId = 2;
-        guide.checkJump = true;
-        guide.timeScale = 0.1f;
+        // from a landing, the fan lifts the runner (40 against gravity's 30) until it leaves
+        Rigidbody body = r.GetComponent<Rigidbody>();
+        Play.Do("hit CubeB; hit Fan");
+        Assert.True(body.velocity.y > 5f);
+        Play.Do("leave Fan");
+        Assert.True(body.velocity.y < 0f);
+
+        // the gate switches colour; the jump pad lands at its target
+        Assert.Equal(1, Play.Count(MsgType.RUNNER_CHANGE_COLOR, () => Play.Do("hit ChangeColorDoor")));
+        Assert.Equal(GameDefine.colorA, Play.Field<Color>(r, "_nowColor"));
+        Assert.NotNull(EngineHost.Find("Scene_door_FX(Clone)"));
+        Play.Do("hit JumpStart");
+        Assert.True((EngineHost.Find("JumpTarget").transform.position - r.transform.position).magnitude < 1f);
+
+        // the guide waits for the right tap in slow motion
         Play.Do("hit GuideTrigger");
         Assert.True(Play.Frame.comGuide.visible);
         Assert.Equal(1, Play.Frame.comGuide.cGuide.selectedIndex);
@@ -119,5 +133,43 @@ public class Job08_10Tests
         Play.Do("touch right");
         Assert.False(Play.Frame.comGuide.visible);
         Assert.Equal(1f, Time.timeScale);
+
+        // objects set off by their triggers: the ball drops, the runway rotates, the particles play
+        Transform soccer = EngineHost.Find("DropSoccer").transform;
+        float y = soccer.position.y;
+        ParticleSystem particles = EngineHost.Find("ParticleTrigger").GetComponent<ParticleTrigger>().lstParticle[0];
+        Assert.False(particles.isPlaying);
+        Play.Do("hit SoccerTrigger", "hit PlatTrigger", "hit ParticleTrigger");
+        Assert.True(soccer.position.y < y - 10f);
+        Assert.True(EngineHost.Find("RotateRunway").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("pointRotation"));
+        Assert.True(particles.isPlaying);
+
+        // the runner turns to run along z
+        Play.Do("hit RunToDirection");
+        Assert.Equal(RunDirection.Z, RunnerModel.inst.runDirection);
+        Assert.InRange(r.transform.position.z, 8f, 12f);
+    }
+
+    [Fact]
+    public void Job10_ColouredObjectsKillOrPass_LockCubeOpensWithGoals1And2_MovieStopsTheRunner()
+    {
+        StageTemplet t = Play.FreshStage();
+        // the runner is blue: blue objects and plain ones let it on, red and black ones kill
+        foreach ((string name, int deaths) in new[] { ("AutoWayB", 0), ("CrossB", 0), ("DropSoccer", 0), ("Seesaw", 0),
+            ("AutoWayA", 1), ("CrossA", 1), ("BlackCube", 1), ("Plane", 1), ("LockCube", 1) })
+        {
+            Assert.Equal(deaths, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit " + name, "wait 1")));
+        }
+
+        // a cutscene stops the runner where it stands and plays its clip
+        Play.Do("hit Movie");
+        Assert.Equal(EngineHost.Find("Movie").transform.position, Play.Runner.transform.position);
+        Assert.True(Play.Runner.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Cutscene"));
+
+        // with goals 1 and 2 in the record the lock cube opens blue
+        StageModel.inst.UpdateRecord(t.worldType, t.stageId, 30f, true, true, true);
+        Play.Stage(StageTempletData.lstData.IndexOf(t));
+        Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit LockCube", "wait 1")));
+        Assert.Null(EngineHost.Find("Lock"));
     }
 }

@@ -116,7 +116,7 @@ public class Job11_13Tests
         StageTemplet t = Play.FreshStage();
         int gold = CharModel.inst.gold;
         int clears = DailyDataModel.inst.GetDailyPassLevelNum();
-        Play.Do("hit RewardItem", "hit EndSign");
+        Play.Do("hit RewardItem", "hit Flag", "hit EndSign");
         StageRecord record = StageModel.inst.GetRecord(t.worldType, t.stageId);
         Assert.True(record.achieve1Complete && record.achieve2Complete);
         int reward = SettleModel.Inst.GetCoinReward();

@@ -57,9 +57,6 @@ public class Job21Tests
             Play.Do("click btnSound");
         }
         Play.FreshStage();
-        GameObject board = new GameObject("HuaBan");
-        board.AddComponent<BoxCollider>().isTrigger = true;
-        board.AddComponent<HuaBan>();
         Play.Do("hit HuaBan");
         Game.PlayRewardAni(RewardAni.STATE_COIN, null);
         Play.Wait(1f);
