@@ -19,13 +19,18 @@ public static class HostCommands
         string[] commands = line.Split(';');
         string output = string.Empty;
         bool settle = false;
-        for (int i = 0; i < commands.Length && !output.StartsWith("no "); i++)
+        for (int i = 0; i < commands.Length; i++)
         {
             if (i > 0)
             {
                 EngineHost.RunFrame();
             }
-            output = Act(commands[i], out settle);
+            string said = Act(commands[i], out settle);
+            output += said;
+            if (said.StartsWith("no "))
+            {
+                return output;
+            }
         }
         if (settle)
         {

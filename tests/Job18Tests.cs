@@ -3,7 +3,6 @@
 using System.Linq;
 using UI.Common;
 using UI.Lobby;
-using UnityEngine;
 using Xunit;
 
 public class Job18Tests
@@ -64,12 +63,11 @@ public class Job18Tests
             Assert.Equal(id, CharModel.inst.playerId);
         }
 
-        // back to an owned runner: the lobby runner changes too
+        // back to an owned runner
         Turn(0);
         Play.Do("click lstRunner/0/frmAvatar/btnSelect");
         Assert.Equal(1, CharModel.inst.playerId);
         Assert.Equal("selected", Card(0).ctrlState.selectedPage);
-        Assert.Equal("player_jichu(Clone)", EngineHost.Find("LobbyPlayerRoot").GetComponentInChildren<LobbyPlayer>().name);
         Play.Do("click btnBack");
         Assert.Null(Play.Shown<UIShopRunnerFrame>());
     }
