@@ -85,10 +85,6 @@ public static class HostCommands
                 {
                     return "no runner or no object " + arg + "\n";
                 }
-                if (parts[0] == "hit")
-                {
-                    RestOn(runner.gameObject, target);
-                }
                 EngineHost.Contact(runner.gameObject, target, parts[0] == "leave");
                 break;
             case "wait":
@@ -99,24 +95,6 @@ public static class HostCommands
         }
         settle = true;
         return string.Empty;
-    }
-
-    // a contact with a solid box leaves the runner resting on its top, as the engine's contact would
-    static void RestOn(GameObject runner, GameObject target)
-    {
-        BoxCollider box = target.GetComponent<BoxCollider>();
-        if (box == null || box.isTrigger)
-        {
-            return;
-        }
-        Vector3 centre = target.transform.position;
-        Vector3 half = new Vector3(box.size.x * target.transform.localScale.x, box.size.y * target.transform.localScale.y, box.size.z * target.transform.localScale.z) * 0.5f;
-        Vector3 p = runner.transform.position;
-        float x = Math.Clamp(p.x, centre.x - half.x, centre.x + half.x);
-        float z = Math.Clamp(p.z, centre.z - half.z, centre.z + half.z);
-        runner.transform.position = new Vector3(x, centre.y + half.y + runner.GetComponent<SphereCollider>().radius, z);
-        Rigidbody body = runner.GetComponent<Rigidbody>();
-        body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
     }
 
     public static void Wait(float seconds)

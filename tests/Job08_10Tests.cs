@@ -73,7 +73,11 @@ public class Job08_10Tests
         Assert.Equal(0, Play.Field<int>(r, "_jumpCount"));
         Assert.NotNull(EngineHost.Find("luodi_block(Clone)"));
         Assert.True(Sounds("LateColorSwitch", "touch left; hit CubeB"));
-        Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA")));
+        // a switch in the air after jumping off lives, one while standing on a platform kills; a
+        // contact typed while the runner lies dead does not reach it
+        Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("touch right", "touch left")));
+        Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA", "touch left")));
+        Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("wait 1", "hit CubeA", "hit CubeA", "wait 1")));
     }
 
     [Fact]
@@ -118,8 +122,9 @@ public class Job08_10Tests
         Play.Do("hit JumpStart");
         Assert.True((EngineHost.Find("JumpTarget").transform.position - r.transform.position).magnitude < 1f);
 
-        // the guide waits for the right tap in slow motion
-        Play.Do("hit GuideTrigger");
+        // the guide waits for the right tap in slow motion (once the jump has ended: no contact
+        // reaches the runner's collider while it is off)
+        Play.Do("wait 0.1", "hit GuideTrigger");
         Assert.True(Play.Frame.comGuide.visible);
         Assert.Equal(1, Play.Frame.comGuide.cGuide.selectedIndex);
         Assert.Equal(0.1f, Time.timeScale);

@@ -19,6 +19,8 @@ namespace UnityEngine
         private static readonly List<Object> _destroyQueue = new List<Object>();
         private static readonly List<KeyValuePair<string, AsyncOperation>> _loads = new List<KeyValuePair<string, AsyncOperation>>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        // solid contacts that last: the body's object, then what it touches
+        private static readonly List<GameObject[]> _lasting = new List<GameObject[]>();
         private static float _fixedAccum;
         internal static int _frame;
         internal static string _activeScene = "";
@@ -56,6 +58,7 @@ namespace UnityEngine
                     Time.deltaTime = Time.fixedDeltaTime;
                     CallAll("FixedUpdate");
                     Integrate(Time.fixedDeltaTime);
+                    Stay();
                 }
                 Time.deltaTime = frameDelta;
             }
@@ -99,21 +102,43 @@ namespace UnityEngine
             return null;
         }
 
-        // a contact as the physics engine would report it, or its end
+        // a contact as the physics engine would report it, or its end; none reaches a disabled collider or an
+        // inactive object. A solid contact lasts until its end; one with a box rests the body (a) on its top
+        // and ends the body's other contacts
         public static void Contact(GameObject a, GameObject b, bool end = false)
         {
             Collider ca = a.GetComponent<Collider>();
             Collider cb = b.GetComponent<Collider>();
+            if (!Touchable(a, ca) || !Touchable(b, cb))
+            {
+                return;
+            }
             string phase = end ? "Exit" : "Enter";
             if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
             {
                 a.SendMessage("OnTrigger" + phase, cb);
                 b.SendMessage("OnTrigger" + phase, ca);
+                return;
             }
-            else
+            _lasting.RemoveAll(p => p[0] == a && p[1] == b);
+            List<GameObject[]> left = new List<GameObject[]>();
+            if (!end)
             {
-                a.SendMessage("OnCollision" + phase, new Collision(cb, b));
-                b.SendMessage("OnCollision" + phase, new Collision(ca, a));
+                Vector3? rest = Rest(a, b);
+                if (rest != null)
+                {
+                    a.transform.position = rest.Value;
+                    Rigidbody body = a.GetComponent<Rigidbody>();
+                    body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
+                    left = _lasting.FindAll(p => p[0] == a);
+                    _lasting.RemoveAll(p => p[0] == a);
+                }
+                _lasting.Add(new[] { a, b });
+            }
+            Collide(a, b, phase);
+            foreach (GameObject[] p in left)
+            {
+                Collide(a, p[1], "Exit");
             }
         }
 
@@ -303,6 +328,71 @@ namespace UnityEngine
                     body.velocity = body.velocity + Physics.gravity * dt;
                 }
                 body.transform.position = body.transform.position + body.velocity * dt;
+            }
+        }
+
+        private static bool Touchable(GameObject go, Collider c)
+        {
+            return go.activeInHierarchy && (c == null || c.enabled);
+        }
+
+        private static void Collide(GameObject a, GameObject b, string phase)
+        {
+            a.SendMessage("OnCollision" + phase, new Collision(b.GetComponent<Collider>(), b));
+            b.SendMessage("OnCollision" + phase, new Collision(a.GetComponent<Collider>(), a));
+        }
+
+        // where a body (a) rests on a solid box (b): over the box (x, z kept into it), its centre on the
+        // top; null when a is no body or b no box
+        private static Vector3? Rest(GameObject a, GameObject b)
+        {
+            BoxCollider box = b.GetComponent<BoxCollider>();
+            if (a.GetComponent<Rigidbody>() == null || box == null)
+            {
+                return null;
+            }
+            SphereCollider sphere = a.GetComponent<SphereCollider>();
+            Vector3 centre = box.transform.position;
+            Vector3 half = Vector3.Scale(box.size, box.WorldScale()) * 0.5f;
+            Vector3 p = a.transform.position;
+            return new Vector3(Math.Clamp(p.x, centre.x - half.x, centre.x + half.x), centre.y + half.y + (sphere != null ? sphere.radius : 0f),
+                Math.Clamp(p.z, centre.z - half.z, centre.z + half.z));
+        }
+
+        // a body kept from sinking below the top, falling no more
+        private static void Hold(GameObject a, float top)
+        {
+            Rigidbody body = a.GetComponent<Rigidbody>();
+            Vector3 p = a.transform.position;
+            a.transform.position = new Vector3(p.x, Math.Max(p.y, top), p.z);
+            body.velocity = new Vector3(body.velocity.x, Math.Max(body.velocity.y, 0f), body.velocity.z);
+        }
+
+        // after a physics step: a contact with a disabled, inactive or destroyed side is dropped without a
+        // message; a body risen off its box ends the contact; else the body stays on the top and both get
+        // OnCollisionStay
+        private static void Stay()
+        {
+            foreach (GameObject[] p in _lasting.ToArray())
+            {
+                Vector3? rest = null;
+                if (!Touchable(p[0], p[0].GetComponent<Collider>()) || !Touchable(p[1], p[1].GetComponent<Collider>()))
+                {
+                    _lasting.Remove(p);
+                }
+                else if ((rest = Rest(p[0], p[1])) != null && p[0].transform.position.y > rest.Value.y + 1e-3f)
+                {
+                    _lasting.Remove(p);
+                    Collide(p[0], p[1], "Exit");
+                }
+                else
+                {
+                    if (rest != null)
+                    {
+                        Hold(p[0], rest.Value.y);
+                    }
+                    Collide(p[0], p[1], "Stay");
+                }
             }
         }
 
