@@ -7,18 +7,13 @@ using Xunit;
 
 public class Job05_07Tests
 {
-    static string Card(int i)
-    {
-        return "click levelListHolder/lstLevel/" + i + "/comCard/imgCard";
-    }
-
     [Fact]
     public void Job05_UnlockedCardLoadsItsStage_LockedCardAsksForAnAdFirst()
     {
         Play.Lobby();
         StageTemplet first = StageTempletData.lstData[1];
         Assert.True(StageModel.inst.IsUnlocked(first.worldType, first.stageId));
-        Play.Do(Card(1), "wait 1");
+        Play.Do(Play.Card(1), "wait 1");
         Assert.Equal(first.sceneFileName, Play.Scene);
         Assert.Same(first, SettleModel.Inst.stageTemplet);
         Assert.False(SettleModel.Inst.isTryFree);
@@ -28,7 +23,7 @@ public class Job05_07Tests
         int i = StageTempletData.lstData.Count - 1;
         StageTemplet last = StageTempletData.lstData[i];
         Assert.False(StageModel.inst.IsUnlocked(last.worldType, last.stageId));
-        Play.Do(Card(i));
+        Play.Do(Play.Card(i));
         Assert.Contains(Play.Shown<UIConfirmAdWindow>().txtContent.text, new[] { GameText.COMMON_2, GameText.TRY_FREE });
         Assert.Equal(SceneName.LOBBY, Play.Scene);
         Play.Do("click btnComfirm", "wait 1");

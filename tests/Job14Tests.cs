@@ -1,79 +1,41 @@
-// Job 14: goals and unlocking (StageAchieveManager over Message, StageModel records and points).
+// Job 14: goals and unlocking, as a player reaches them in the placeholder stage entered from its
+// card: the balls (RewardItem, Flag), a colour change (touch left), the finish (EndSign); the goals
+// are read from the record the end sign saved.
 using System;
 using UnityEngine;
 using Xunit;
 
 public class Job14Tests
 {
-    // the stage a run is on, as a stage card sets it, then the runner's start (Runner.StartHandle);
-    // the goal handlers were registered by GameInit when TestSetup started the game
-    static StageAchieveManager Start(StageTemplet t)
+    static StageRecord Record(StageTemplet t)
     {
-        SettleModel.Inst.isTryFree = false;
-        SettleModel.Inst.SetCurrentLevel(t);
-        StageAchieveManager.inst.OnStartRun();
-        return StageAchieveManager.inst;
-    }
-
-    // a ball's contact, as the physics engine reports it to RewardItem
-    static void HitBall()
-    {
-        GameObject ball = new GameObject("ball");
-        ball.AddComponent<RewardItem>().itemType = RewardItemType.SPHERE;
-        ball.SendMessage("OnTriggerEnter");
-    }
-
-    // a run: the stage's balls (but `missing`; none once the ball goal is kept, as they are taken
-    // away), colour changes, then the end sign's COMPLETE_STAGE
-    static StageAchieveManager Run(StageTemplet t, int missing, int changes)
-    {
-        StageAchieveManager m = Start(t);
-        int balls = m.IsAchieveComplete(1) ? 0 : t.sphereNum - missing;
-        for (int i = 0; i < balls; i++)
-        {
-            HitBall();
-        }
-        for (int i = 0; i < changes; i++)
-        {
-            Message.Send(MsgType.RUNNER_CHANGE_COLOR);
-        }
-        Message.Send(MsgType.COMPLETE_STAGE);
-        return m;
-    }
-
-    // what the end sign saves after the goals are counted (SceneObjManager.OnHitEnd)
-    static StageRecord Save(StageTemplet t, StageAchieveManager m)
-    {
-        SettleModel.Inst.SetFinishTime(99f);
-        m.CalSettleReward();
-        StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, m.IsAchieveComplete(0), m.IsAchieveComplete(1), m.IsAchieveComplete(2));
         return StageModel.inst.GetRecord(t.worldType, t.stageId);
     }
 
     [Fact]
     public void Job14_RunsKeepGoalsWithTheRecordAndPointsUnlockTheNextStage()
     {
-        // the first unplayed stage (brazil-1 in a fresh process)
         int i = StageTempletData.lstData.FindIndex(Play.Unplayed);
         StageTemplet t = StageTempletData.lstData[i], next = StageTempletData.lstData[i + 1];
         uint points = StageModel.inst.achievePoint;
         Assert.False(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
 
-        // first run: finish and all balls; the colour goal is locked, though no colour was changed
-        StageAchieveManager m = Run(t, 0, 0);
-        Assert.Equal(AchieveState.LOCK, m.GetAchieveStateByIndex(2));
-        StageRecord r = Save(t, m);
+        // first run: finish and both balls; the colour goal is locked, though no colour was changed
+        Play.FromCard(i);
+        Play.Do("hit RewardItem", "hit Flag", "hit EndSign");
+        StageRecord r = Record(t);
         Assert.True(r.achieve1Complete && r.achieve2Complete && !r.achieve3Complete);
         Assert.Equal(points + 2, StageModel.inst.achievePoint);
-        Assert.Equal(GameDefine.ratingA_Coins + GameDefine.achieve1_Coins + GameDefine.achieve2_Coins, SettleModel.Inst.GetCoinReward());
+        Assert.Equal(GameDefine.ratingA_Coins + GameDefine.ratingS_Coins + GameDefine.ratingSS_Coins + GameDefine.ratingSSS_Coins
+            + GameDefine.achieve1_Coins + GameDefine.achieve2_Coins, SettleModel.Inst.GetCoinReward());
         Assert.True(StageModel.inst.IsUnlocked(next.worldType, next.stageId));
 
-        // next run: the balls already earned are taken away; finishing without a colour change
+        // a later run: the ball already earned is taken away; finishing without a colour change
         // earns the colour goal, paid alone
-        m = Run(t, 0, 0);
-        Assert.Contains(RewardItemType.SPHERE, m.DestoryItemTypes());
-        Assert.Equal(AchieveState.NOT_GET, m.GetAchieveStateByIndex(2));
-        Assert.True(Save(t, m).achieve3Complete);
+        Play.Do("wait 0.5", "click btnRestart");
+        Assert.Null(EngineHost.Find("RewardItem"));
+        Play.Do("hit EndSign");
+        Assert.True(Record(t).achieve3Complete);
         Assert.Equal(points + 3, StageModel.inst.achievePoint);
         Assert.Equal(GameDefine.achieve3_Coins, SettleModel.Inst.GetCoinReward());
 
@@ -86,32 +48,37 @@ public class Job14Tests
     [Fact]
     public void Job14_GoalRules_ShortBallsFreeTryCheckpointColourChangeAndGuide()
     {
-        StageTemplet t = StageTempletData.lstData.Find(Play.Unplayed);
-        // one ball short: the ball goal is missed
-        StageAchieveManager m = Run(t, 1, 0);
-        Assert.False(m.IsAchieveComplete(1));
-
-        // a free try keeps no counts at a checkpoint (job 11 relives with those of a run)
-        m = Start(t);
-        HitBall();
-        SettleModel.Inst.isTryFree = true;
-        ReliveStruct kept = SettleModel.Inst.reliveStruct, free = new ReliveStruct();
-        Message.Send(MsgType.HIT_RELIVE_POS, free);
-        Assert.Equal(0, free.getRewards);
-        SettleModel.Inst.isTryFree = false;
-        SettleModel.Inst.reliveStruct = kept;
+        // one ball short: the ball goal is missed; both balls on a later run keep it
+        int i = StageTempletData.lstData.FindIndex(Play.Unplayed);
+        StageTemplet t = StageTempletData.lstData[i];
+        Play.FromCard(i);
+        Play.Do("hit RewardItem", "hit EndSign");
+        Assert.False(Record(t).achieve2Complete);
+        Play.Do("wait 0.5", "click btnRestart", "hit RewardItem", "hit Flag", "hit EndSign");
+        Assert.True(Record(t).achieve2Complete);
 
         // with the first two goals kept, one colour change fails the open colour goal
-        StageModel.inst.UpdateRecord(t.worldType, t.stageId, 99f, true, true, false);
-        m = Run(t, 0, 1);
-        Assert.False(m.IsAchieveComplete(2));
+        Play.Do("wait 0.5", "click btnRestart", "touch left", "hit EndSign");
+        Assert.False(Record(t).achieve3Complete);
 
-        // a guide stage has no goals and pays nothing
-        StageTemplet guide = StageTempletData.GetTemplet(WorldType.GUIDE, 1);
-        SettleModel.Inst.SetCoinReward(-1);
-        m = Start(guide);
-        Assert.Equal(0, m.GetLevelTargerCnt());
-        m.CalSettleReward();
-        Assert.Equal(-1, SettleModel.Inst.GetCoinReward());
+        // a free try (of a locked, unplayed stage) keeps no counts at a checkpoint: a relive there
+        // starts with no ball (job 11's run keeps it)
+        Play.Lobby();
+        Play.Do(Play.Card(StageTempletData.lstData.FindLastIndex(Play.Unplayed)), "click btnComfirm", "wait 1");
+        Assert.True(SettleModel.Inst.isTryFree);
+        if (CharModel.inst.reliveCount == 0)
+        {
+            CharModel.inst.AddReliveCount(1);
+        }
+        Play.Do("hit RewardItem", "hit ReliveCheckPoint", "hit CubeA", "wait 1.5", "click btnRelive", "wait 1");
+        Assert.StartsWith("0/", Play.Frame.txtSoccerProgress.text);
+
+        // a guide stage has no goals: its finish settles and pays nothing
+        int gold = CharModel.inst.gold;
+        Play.FromCard(0);
+        Assert.Equal(0, StageAchieveManager.inst.GetLevelTargerCnt());
+        Play.Do("hit EndSign", "wait 0.5");
+        Assert.NotNull(Play.Shown<SettleWindow>());
+        Assert.Equal(gold, CharModel.inst.gold);
     }
 }

@@ -67,6 +67,21 @@ static class Play
         return t;
     }
 
+    // the click on stage card i of level select
+    public static string Card(int i)
+    {
+        return "click levelListHolder/lstLevel/" + i + "/comCard/imgCard";
+    }
+
+    // from the lobby into stage i of the play order by its card (its loading tip already seen)
+    public static void FromCard(int i)
+    {
+        Lobby();
+        StageModel.inst.SaveGuideRecord((int)StageTempletData.lstData[i].stageId);
+        Do(Card(i), "wait 1");
+        Assert.Equal(StageTempletData.lstData[i].sceneFileName, Scene);
+    }
+
     // the runner shop, opened by tapping "role_change" in the lobby
     public static UI.Lobby.UIShopRunnerFrame RunnerShop()
     {
