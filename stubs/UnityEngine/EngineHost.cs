@@ -127,9 +127,7 @@ namespace UnityEngine
                 Vector3? rest = Rest(a, b);
                 if (rest != null)
                 {
-                    a.transform.position = rest.Value;
-                    Rigidbody body = a.GetComponent<Rigidbody>();
-                    body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
+                    Place(a, rest.Value);
                     left = _lasting.FindAll(p => p[0] == a);
                     _lasting.RemoveAll(p => p[0] == a);
                 }
@@ -359,13 +357,12 @@ namespace UnityEngine
                 Math.Clamp(p.z, centre.z - half.z, centre.z + half.z));
         }
 
-        // a body kept from sinking below the top, falling no more
-        private static void Hold(GameObject a, float top)
+        // a body put there, falling no more
+        private static void Place(GameObject a, Vector3 at)
         {
             Rigidbody body = a.GetComponent<Rigidbody>();
-            Vector3 p = a.transform.position;
-            a.transform.position = new Vector3(p.x, Math.Max(p.y, top), p.z);
-            body.velocity = new Vector3(body.velocity.x, Math.Max(body.velocity.y, 0f), body.velocity.z);
+            a.transform.position = at;
+            body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
         }
 
         // after a physics step: a contact with a disabled, inactive or destroyed side is dropped without a
@@ -387,9 +384,10 @@ namespace UnityEngine
                 }
                 else
                 {
-                    if (rest != null)
+                    Vector3 at = p[0].transform.position;
+                    if (rest != null && at.y < rest.Value.y)
                     {
-                        Hold(p[0], rest.Value.y);
+                        Place(p[0], new Vector3(at.x, rest.Value.y, at.z));
                     }
                     Collide(p[0], p[1], "Stay");
                 }
