@@ -372,25 +372,24 @@ namespace UnityEngine
         {
             foreach (GameObject[] p in _lasting.ToArray())
             {
-                Vector3? rest = null;
                 if (!Touchable(p[0], p[0].GetComponent<Collider>()) || !Touchable(p[1], p[1].GetComponent<Collider>()))
                 {
                     _lasting.Remove(p);
+                    continue;
                 }
-                else if ((rest = Rest(p[0], p[1])) != null && p[0].transform.position.y > rest.Value.y + 1e-3f)
+                Vector3? rest = Rest(p[0], p[1]);
+                Vector3 at = p[0].transform.position;
+                if (rest != null && at.y > rest.Value.y + 1e-3f)
                 {
                     _lasting.Remove(p);
                     Collide(p[0], p[1], "Exit");
+                    continue;
                 }
-                else
+                if (rest != null && at.y < rest.Value.y)
                 {
-                    Vector3 at = p[0].transform.position;
-                    if (rest != null && at.y < rest.Value.y)
-                    {
-                        Place(p[0], new Vector3(at.x, rest.Value.y, at.z));
-                    }
-                    Collide(p[0], p[1], "Stay");
+                    Place(p[0], new Vector3(at.x, rest.Value.y, at.z));
                 }
+                Collide(p[0], p[1], "Stay");
             }
         }
 
