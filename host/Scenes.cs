@@ -41,11 +41,7 @@ public static class Scenes
         Make<LobbyInit>("LobbyInit", c => c.blackCamara = blackCamera);
         // the lobby runner and the runner shop's sign, where the main camera sees them
         Make<LobbyPlayerRoot>("LobbyPlayerRoot", c => c.transform.position = new Vector3(0f, -1.2f, 6f));
-        Make<BoxCollider>("role_change", c =>
-        {
-            c.gameObject.layer = LayerMask.NameToLayer("pai");
-            c.transform.position = new Vector3(3f, 0f, 6f);
-        });
+        Make<BoxCollider>("role_change", c => c.transform.position = new Vector3(3f, 0f, 6f));
         Make<LobbyHitHandle>("LobbyHitHandle");
     }
 

@@ -42,8 +42,9 @@ public static class AssetManager {
     }
     static IEnumerator LoadAsyncResource<T>(string url,Action<T> callback) where T :UnityEngine.Object {
         ResourceRequest resourceRequest = Resources.LoadAsync<T>(url);
-        T targetObject = resourceRequest.asset as T;
         while (true) {
+            // The asset is read once the request is done.
+            T targetObject = resourceRequest.isDone ? resourceRequest.asset as T : null;
             //检查资源是否是ASSET 
             if (resourceRequest.isDone && targetObject == null) {
                 Debug.LogWarning("Failed to load resource " + url);
@@ -60,8 +61,9 @@ public static class AssetManager {
     }
     static IEnumerator LoadAsyncResource<T>(string url, Action<T, string> callback) where T : UnityEngine.Object {
         ResourceRequest resourceRequest = Resources.LoadAsync<T>(url);
-        T targetObject = resourceRequest.asset as T;
         while (true){
+            // The asset is read once the request is done.
+            T targetObject = resourceRequest.isDone ? resourceRequest.asset as T : null;
             //检查资源是否是ASSET 
             if (resourceRequest.isDone&&targetObject ==null) {
                 Debug.LogWarning("Failed to load resource " + url);

@@ -45,9 +45,10 @@ public class DailyDataModel:ModelBase{
             if(dayGap < 0){
                 dayGap += DateTime.IsLeapYear(DateTime.Now.Year - 1) ? 366 : 365;
             }
-            // A gap of two or more days sets the streak to 0. A gap of 0 leaves it unchanged.
+            // A gap of two or more days starts the streak again at today, 1. A gap of 0 leaves it
+            // unchanged.
             if(dayGap > 1){
-                consecutiveDay = 0;
+                consecutiveDay = 1;
             }
             else if(dayGap ==1){ //相聚一天
                 consecutiveDay++;

@@ -25,7 +25,7 @@ public class LobbyHitHandle : MonoBehaviour
 	void Update()
 	{
 		Touch[] touches = Input.touches;
-		if (touches.Length > 0)
+		if (touches.Length > 0 && touches[0].phase == TouchPhase.Began)
 		{
 			Ray ray = _camera.ScreenPointToRay(touches[0].position);
 			TouchHandle(ray);
@@ -42,7 +42,7 @@ public class LobbyHitHandle : MonoBehaviour
 		// 指定需要忽略的层级
 		int layerSubmit = LayerMask.NameToLayer("pai");
 		int layerPlayer = LayerMask.NameToLayer("Player");
-		int layerMask = ~(layerSubmit | layerPlayer);
+		int layerMask = ~((1 << layerSubmit) | (1 << layerPlayer));
 		if (Physics.Raycast(ray, out hit, 15.0f, layerMask))
 		{
 			if (hit.transform.gameObject.name == "role_change")

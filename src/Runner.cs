@@ -293,6 +293,7 @@ public class Runner : MonoBehaviour
         ReleaseAutoColorFx();
         ReleaseAfterSpeedUpCoroutine();
         StopAllCoroutines();
+        _countToDeadCrt = null;
         if (_skatingSource != null) _skatingSource.Stop();
         StopOnAirSound();
         Message.Send(MsgType.RUNNER_DEAD);
@@ -1232,16 +1233,20 @@ public class Runner : MonoBehaviour
         {
             StopCoroutine(_crtAfterLightningSpeedUp);
             _crtAfterLightningSpeedUp = null;
+            _runnerModel.isLightningSpeedUp = false;
         }
         if (_crtAfterSwitchColorSpeedUp != null)
         {
             StopCoroutine(_crtAfterSwitchColorSpeedUp);
             _crtAfterSwitchColorSpeedUp = null;
+            _runnerModel.isSwitchColorSpeedUp = false;
         }
         if (_crtAfterHitHuaban != null)
         {
             StopCoroutine(_crtAfterHitHuaban);
             _crtAfterHitHuaban = null;
+            _maxFowardSpeed = normalSpeed;
+            SetHasHuaban(false);
         }
     }
 

@@ -38,7 +38,10 @@ public class SceneManagerExtend : MonoBehaviour
 
     void Start()
     {
-        _inst = this;
+        if (_inst == null)
+        {
+            _inst = this;
+        }
         DontDestroyOnLoad(this);
     }
 

@@ -51,6 +51,10 @@ public class SpecialRewardWindow : WindowExtend
                 
                 GGraph graph = _frameSpecialReward.roleHolder;
                 AssetModel.inst.CachePlayerGO(playerTemplet.id,asset);
+                if(isDisposed)
+                {
+                    return;
+                }
                 _playerGO = Object.Instantiate<GameObject>(asset);
                 _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
                 _playerGO.transform.Rotate(new Vector3(0,1,0),90);

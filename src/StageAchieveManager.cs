@@ -151,14 +151,15 @@ public sealed class StageAchieveManager
         return _stageAchieves[index];
     }
 
+    // A goal the stage does not have (the colour goal without isNoChange) is not complete.
     public bool IsAchieveComplete(int index)
     {
-        return _stageAchieves[index].IsComplete();
+        return index < _stageAchieves.Count && _stageAchieves[index].IsComplete();
     }
 
     public AchieveState GetAchieveStateByIndex(int index)
     {
-        return _stageAchieves[index].GetAchieveState();
+        return index < _stageAchieves.Count ? _stageAchieves[index].GetAchieveState() : AchieveState.INVALID;
     }
 
     /// <summary>

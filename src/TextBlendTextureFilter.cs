@@ -40,6 +40,12 @@ public class TextBlendTextureFilter : IFilter
         }
         set
         {
+            // A target assigned before gets its own material and mesh back.
+            if (_target != null)
+            {
+                _target.material = _savedMaterial;
+                _target.graphics.meshModifier -= OnMeshModifier;
+            }
             _target = value;
             // Built once, on the first assignment, and reused if the target is assigned again.
             if (_material == null)

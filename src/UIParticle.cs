@@ -127,6 +127,8 @@ public class UIParticle : GComponent
         {
             Instantiate();
         }
+        // Played now, so the monitor's Start must not stop the emitters.
+        _monitor.autoPlay = true;
         _monitor.Play();
     }
 

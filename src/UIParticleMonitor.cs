@@ -43,14 +43,15 @@ public class UIParticleMonitor : MonoBehaviour
                 }
                 float time = 0f;
                 // With a zero rate only the lifetime counts: delay 0.5 and lifetime 1.5 give 2.0.
-                // With a positive rate, duration 2 wins over lifetime 1.5, giving 2.5.
+                // With a positive rate the last particle, emitted at the end of the duration, lives
+                // its lifetime: delay 0.5, duration 2 and lifetime 1.5 give 4.0.
                 if (emitter.emission.rateOverTime.constantMax <= 0f)
                 {
                     time = emitter.main.startDelay.constantMax + emitter.main.startLifetime.constantMax;
                 }
                 else
                 {
-                    time = emitter.main.startDelay.constantMax + Mathf.Max(emitter.main.duration, emitter.main.startLifetime.constantMax);
+                    time = emitter.main.startDelay.constantMax + emitter.main.duration + emitter.main.startLifetime.constantMax;
                 }
                 if (time > maxDuration)
                 {

@@ -38,16 +38,16 @@ public static class UIParticleTool
         parent.AddChild(uiParticle);
         Transform particleT = uiParticle.displayObject.cachedTransform;
         List<Vector3> rPaths = lstPaths.Count == 2 ? lstPaths : iTween.GetSmoothPath(lstPaths.ToArray(), smooth);
-        // The start position is set in the parent's coordinates, while the tween works on the
-        // world points built below.
+        // The start position is set in the parent's coordinates, and the tween works on the
+        // same points made world points below.
         uiParticle.SetPosition(rPaths[0].x,rPaths[0].y,0);
         List<Vector3> paths = new List<Vector3>();
         foreach (var p in rPaths)
         {
-            // Each point is treated as GRoot-local and made global. Its y is flipped because
+            // Each point is local to the parent and made global. Its y is flipped because
             // screen space counts up from the bottom, and StageCamera then turns it into a world
             // point.
-            Vector2 p2d = GRoot.inst.LocalToGlobal(p);
+            Vector2 p2d = parent.LocalToGlobal(p);
             p2d.y = Screen.height - p2d.y;
             Vector3 p3d = StageCamera.main.ScreenToWorldPoint(p2d);
             paths.Add(p3d);

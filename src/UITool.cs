@@ -65,7 +65,16 @@ public static class UITool
         _dicLoadingCallBack[packageName] = new List<System.Action>() { onComplete };
 
         //经测试AddPackage是同步实现，所以不需要考虑此方法回来还没加载完成时，2次加载同一个资源的
-        UIPackage.AddPackage(UI_DIR + dirOffset + packageName);
+        try
+        {
+            UIPackage.AddPackage(UI_DIR + dirOffset + packageName);
+        }
+        catch
+        {
+            // A failed load leaves no queue behind, so a later call loads the package again.
+            _dicLoadingCallBack.Remove(packageName);
+            throw;
+        }
 
         // Recorded before the callbacks run, so a callback that loads the same name again returns
         // at once.

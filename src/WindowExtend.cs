@@ -394,7 +394,7 @@ public class WindowExtend : Window
         }
         //淡入透明度
         alpha = 0f;
-        TweenFade(1.0f, fadeOutDuration).SetEase(EaseType.QuartOut);
+        TweenFade(1.0f, fadeInDuration).SetEase(EaseType.QuartOut);
         //淡入时禁用点击
         contentPane.touchable = false;
         GComponent p = contentPane.root;
@@ -512,6 +512,10 @@ public class WindowExtend : Window
     private void FadeOutComplete()
     {
         contentPane.touchable = true;
+        // Back to the shown state, for a hidden window that is shown again.
+        alpha = 1f;
+        contentPane.scale = Vector2.one;
+        contentPane.position = Vector2.zero;
 
         HideImmediately();
     }

@@ -258,6 +258,10 @@ public static class WindowManager
     public static void Close(string uuid,bool onlyHideWhenClose = false)
     {
         WindowExtend openedWindow = GetWindow(uuid);
+        if (openedWindow == null)
+        {
+            return;
+        }
         WindowInfo windowInfo = openedWindow.windowInfo;
         //非多开的弹窗才关心--> 是否已经打开/准备关闭的状态
         if(!windowInfo.multiOpen)

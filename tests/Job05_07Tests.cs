@@ -1,5 +1,6 @@
 // Jobs 5-7: entering a stage from its card, the loading tip, the lobby runner.
 using System;
+using System.Collections.Generic;
 using UI.Common;
 using UI.Lobby;
 using UnityEngine;
@@ -95,6 +96,21 @@ public class Job05_07Tests
         LobbyPlayer replaced = root.GetComponentInChildren<LobbyPlayer>();
         Assert.True(player == null);
         Assert.Equal(AssetModel.inst.GetPlayerGO(other).name + "(Clone)", replaced.name);
+        Play.Do("click btnBack");
+
+        // a finger held on "role_change" for several frames is one tap: one sound, one shop
+        EngineHost.TouchAt(EngineHost.Find("role_change").transform.position);
+        Touch held = Input.touches[0];
+        held.phase = TouchPhase.Stationary;
+        List<string> heard = Play.Heard(() =>
+        {
+            EngineHost.RunFrame();
+            EngineHost.SetTouches(held);
+            Play.Wait(0.2f);
+            EngineHost.SetTouches();
+        });
+        Assert.Single(heard, "ui_changechar");
+        Assert.NotNull(Play.Shown<UI.Lobby.UIShopRunnerFrame>());
         Play.Do("click btnBack");
     }
 }

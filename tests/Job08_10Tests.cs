@@ -78,6 +78,9 @@ public class Job08_10Tests
         Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("touch right", "touch left")));
         Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA", "touch left")));
         Assert.Equal(1, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("wait 1", "hit CubeA", "hit CubeA", "wait 1")));
+        // a red door while the red platform's delay runs kills at once; the next red landing
+        // kills again
+        Assert.Equal(2, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("hit CubeA; hit CrossA", "wait 1", "hit CubeA", "wait 1")));
     }
 
     [Fact]
@@ -152,6 +155,11 @@ public class Job08_10Tests
     public void Job10_ColouredObjectsKillOrPass_LockCubeOpensWithGoals1And2_MovieStopsTheRunnerUntilItsEnd()
     {
         StageTemplet t = Play.FreshStage();
+        // a jump pad ends the lightning and the skateboard: no boost, no board
+        Play.Do("hit HuaBan", "hit Lightning; hit JumpStart", "wait 1");
+        Assert.False(RunnerModel.inst.HasSpeedUp());
+        Assert.False(Play.Runner.GetComponentInChildren<PlayerCom>().huaban.activeSelf);
+
         // the runner is blue: blue objects and plain ones let it on, red and black ones kill
         foreach ((string name, int deaths) in new[] { ("AutoWayB", 0), ("CrossB", 0), ("DropSoccer", 0), ("Seesaw", 0),
             ("AutoWayA", 1), ("CrossA", 1), ("BlackCube", 1), ("Plane", 1), ("LockCube", 1) })

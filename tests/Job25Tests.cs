@@ -62,6 +62,7 @@ public class Job25Tests
         SaveDay(2, best + 3, 9);
         m = StartGame(o => login = o);
         Assert.Equal(10, m.loginDays);
+        Assert.Contains("\"consecutiveDay\":1,", PlayerPrefs.GetString(PrefsDef.DAILY_DATA));
         Assert.Null(login);
         Assert.Equal(best, PlayerPrefs.GetInt(PrefsDef.CONSECUTIVE_DAY, 0));
     }

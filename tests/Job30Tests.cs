@@ -10,7 +10,16 @@ using Xunit;
 
 public class Job30Tests
 {
-    enum TestWindowId { REENTRANT }
+    enum TestWindowId { REENTRANT, FADING }
+
+    // a window that scales out when it closes
+    class FadingWindow : WindowExtend
+    {
+        public FadingWindow()
+        {
+            fadeOutType = FadeOutType.ScaleOut;
+        }
+    }
 
     // a window that calls back while it opens (OnInit) and while it closes (OnHide)
     class ReentrantWindow : WindowExtend
@@ -94,6 +103,20 @@ public class Job30Tests
         Assert.True(WindowManager.GetWindow(id).isShowing);
         WindowManager.Close(id);
         Assert.Empty(WindowManager.GetWindows(id));
+
+        // a window only hidden after scaling out is whole again when shown again
+        id = TestWindowId.FADING;
+        WindowManager.Register(id, "Common", typeof(UI.Common.CommonBinder), typeof(UI.Common.UIConfirmWindow), typeof(FadingWindow), false);
+        WindowManager.Open(id);
+        WindowManager.Close(id, true);
+        Play.Wait(0.5f);
+        WindowExtend hidden = WindowManager.GetWindow(id);
+        Assert.False(hidden.isShowing);
+        WindowManager.Open(id);
+        Assert.True(hidden.isShowing);
+        Assert.Equal(1f, hidden.alpha);
+        Assert.Equal(Vector2.one, hidden.contentPane.scale);
+        WindowManager.Close(id);
     }
 
     [Fact]
@@ -185,6 +208,9 @@ public class Job30Tests
         UIParticle p = UIParticleTool.PlayParticle(fx, Vector3.zero, () => ended = true);
         GameObject copy = p.particle;
         Assert.True(copy.GetComponent<ParticleSystem>().isPlaying);
+        // the last particle, emitted at 0.5 s, lives 0.2 s more
+        Play.Wait(0.6f);
+        Assert.False(ended);
         Frames(2f, () => ended);
         EngineHost.RunFrame();
         Assert.True(ended && copy == null);
@@ -196,6 +222,25 @@ public class Job30Tests
         Assert.True(flew);
         Assert.False(looped);
         endless.Dispose();
+
+        // an effect made without auto-play plays when told to
+        UIParticle later = new UIParticle(fx, false);
+        later.Play();
+        Play.Wait(0.1f);
+        Assert.True(later.particle.GetComponent<ParticleSystem>().isPlaying);
+        later.Dispose();
+
+        // a path in a container's coordinates ends where that point of the container is
+        GComponent box = new GComponent();
+        box.SetXY(200, 100);
+        GRoot.inst.AddChild(box);
+        flew = false;
+        UIParticleTool.FlyParticle(fx, new List<Vector3> { Vector3.zero, new Vector3(100, 0, 0) }, 0.3f, box, () => flew = true);
+        Transform flying = box.GetChildAt(0).displayObject.cachedTransform;
+        Play.Wait(1f);
+        Assert.True(flew);
+        Assert.Equal(StageCamera.main.ScreenToWorldPoint(new Vector2(300, Screen.height - 100)), flying.position);
+        box.Dispose();
         Remove(fx);
     }
 

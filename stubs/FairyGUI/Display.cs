@@ -230,7 +230,8 @@ namespace FairyGUI
         }
     }
 
-    // The per-frame driver: a MonoBehaviour on its own kept GameObject, plus the stage camera.
+    // The per-frame driver: a MonoBehaviour on its own kept GameObject, plus the stage camera
+    // (orthographic).
     internal class StageEngine : MonoBehaviour
     {
         internal static void Create()
@@ -239,6 +240,7 @@ namespace FairyGUI
             cameraGo.hideFlags = HideFlags.DontSave;
             UnityEngine.Object.DontDestroyOnLoad(cameraGo);
             StageCamera.main = cameraGo.AddComponent<Camera>();
+            StageCamera.main.orthographic = true;
             cameraGo.AddComponent<StageCamera>();
 
             GameObject go = new GameObject("FairyGUI Engine");

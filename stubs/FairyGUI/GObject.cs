@@ -275,6 +275,11 @@ namespace FairyGUI
         {
         }
 
+        public bool isDisposed
+        {
+            get { return _disposed; }
+        }
+
         public virtual void Dispose()
         {
             if (_disposed)

@@ -643,7 +643,8 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began = 0
+        Began = 0,
+        Stationary = 2
     }
 
     public struct Touch

@@ -21,6 +21,8 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
         public DepthTextureMode depthTextureMode { get; set; }
         public RenderTexture targetTexture { get; set; }
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
 
         // the first enabled camera tagged MainCamera, else the first camera
         public static Camera main
@@ -47,10 +49,10 @@ namespace UnityEngine
             }
         }
 
-        // a 60 degree perspective camera looking along its local z
+        // a 60 degree perspective camera looking along its local z, or an orthographic one
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            float halfHeight = position.z * (float)Math.Tan(Math.PI / 6.0);
+            float halfHeight = orthographic ? orthographicSize : position.z * (float)Math.Tan(Math.PI / 6.0);
             float aspect = (float)Screen.width / Screen.height;
             float x = (position.x / Screen.width * 2f - 1f) * halfHeight * aspect;
             float y = (position.y / Screen.height * 2f - 1f) * halfHeight;
@@ -61,7 +63,7 @@ namespace UnityEngine
         internal Vector2 WorldToScreen(Vector3 point)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (point - transform.position);
-            float halfHeight = local.z * (float)Math.Tan(Math.PI / 6.0);
+            float halfHeight = orthographic ? orthographicSize : local.z * (float)Math.Tan(Math.PI / 6.0);
             float aspect = (float)Screen.width / Screen.height;
             return new Vector2((local.x / (halfHeight * aspect) + 1f) * 0.5f * Screen.width, (local.y / halfHeight + 1f) * 0.5f * Screen.height);
         }

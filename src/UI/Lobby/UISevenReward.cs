@@ -105,6 +105,10 @@ namespace UI.Lobby
                     
                     GGraph graph = _lstRewardBtn[6].roleHolder;
                     AssetModel.inst.CachePlayerGO(playerTemplet.id,asset);
+                    if(isDisposed)
+                    {
+                        return;
+                    }
                     _playerGO = UnityEngine.Object.Instantiate<GameObject>(asset);
                     _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
                     _playerGO.transform.Rotate(new Vector3(0,1,0),90);
