@@ -151,7 +151,8 @@ public sealed class StageAchieveManager
         return _stageAchieves[index];
     }
 
-    // A goal the stage does not have (the colour goal without isNoChange) is not complete.
+    // A goal the stage does not have (the colour goal without isNoChange) is not complete and
+    // its state is INVALID.
     public bool IsAchieveComplete(int index)
     {
         return index < _stageAchieves.Count && _stageAchieves[index].IsComplete();
