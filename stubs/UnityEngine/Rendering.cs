@@ -63,7 +63,7 @@ namespace UnityEngine
         internal Vector2 WorldToScreen(Vector3 point)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (point - transform.position);
-            float halfHeight = orthographic ? orthographicSize : local.z * (float)Math.Tan(Math.PI / 6.0);
+            float halfHeight = local.z * (float)Math.Tan(Math.PI / 6.0);
             float aspect = (float)Screen.width / Screen.height;
             return new Vector2((local.x / (halfHeight * aspect) + 1f) * 0.5f * Screen.width, (local.y / halfHeight + 1f) * 0.5f * Screen.height);
         }
