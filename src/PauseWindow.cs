@@ -78,7 +78,7 @@ public class PauseWindow : WindowExtend
 		{
 			SetAchieveState(_framePauseMenu.comAchive1, AchieveState.NOT_GET);
 			SetAchieveState(_framePauseMenu.comAchive2, AchieveState.NOT_GET);
-			SetAchieveState(_framePauseMenu.comAchive3, AchieveState.NOT_GET);
+			SetAchieveState(_framePauseMenu.comAchive3, AchieveState.LOCK);
 		}
 		else
 		{

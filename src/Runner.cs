@@ -1126,6 +1126,7 @@ public class Runner : MonoBehaviour
         if (_fanVec.x > 0) return;
         _runnerModel.isSwitchColorSpeedUp = true;
         HandleSpeedUp(SWITCH_SPEED_UP_SECOND);
+        if (_crtAfterSwitchColorSpeedUp != null) StopCoroutine(_crtAfterSwitchColorSpeedUp);
         _crtAfterSwitchColorSpeedUp = StartCoroutine(AfterSwitchColorSpeedUp(SWITCH_SPEED_UP_SECOND));
         SoundTool.inst.PlaySoundEffect(_assetModel.acLandSpeedUp);
     }
@@ -1146,6 +1147,7 @@ public class Runner : MonoBehaviour
     {
         _runnerModel.isLightningSpeedUp = true;
         HandleSpeedUp(second);
+        if (_crtAfterLightningSpeedUp != null) StopCoroutine(_crtAfterLightningSpeedUp);
         _crtAfterLightningSpeedUp = StartCoroutine(AfterLightningSpeedUp(second));
     }
 

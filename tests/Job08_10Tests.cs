@@ -73,6 +73,10 @@ public class Job08_10Tests
         Assert.Equal(0, Play.Field<int>(r, "_jumpCount"));
         Assert.NotNull(EngineHost.Find("luodi_block(Clone)"));
         Assert.True(Sounds("LateColorSwitch", "touch left; hit CubeB"));
+        // a second speed-up landing while the first runs (0.3 s, or 0.4 s for runner 4) lasts its
+        // own full time
+        Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("touch left; hit CubeA; wait 0.22; touch left; hit CubeB; wait 0.2")));
+        Assert.True(RunnerModel.inst.isSwitchColorSpeedUp);
         // a switch in the air after jumping off lives, one while standing on a platform kills; a
         // contact typed while the runner lies dead does not reach it
         Assert.Equal(0, Play.Count(MsgType.RUNNER_DEAD, () => Play.Do("touch right", "touch left")));

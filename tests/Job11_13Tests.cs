@@ -108,6 +108,11 @@ public class Job11_13Tests
 
         Play.Do("click btnPause", "click btnHome");
         Assert.Equal(SceneName.LOBBY, Play.Scene);
+
+        // a stage with no record yet: the third goal is locked behind the first two
+        Play.FreshStage();
+        Play.Do("click btnPause");
+        Assert.Equal((int)AchieveState.LOCK, Play.Shown<UIPauseMenu>().comAchive3.cState.selectedIndex);
     }
 
     [Fact]
