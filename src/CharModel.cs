@@ -72,12 +72,12 @@ public sealed class CharModel : ModelBase
     // 使用金币
     public void UseGold(int useNum)
     {
-        int num = gold - useNum;
-        if (num < 0)
+        int remaining = gold - useNum;
+        if (remaining < 0)
         {
-            num = 0;
+            remaining = 0;
         }
-        gold = num;
+        gold = remaining;
         GoldChangeHandle();
 
         GameAnalytics.inst.SendUseGoldEvent(UseGoldType.UGT_BUY_CHAR, useNum);
@@ -126,12 +126,12 @@ public sealed class CharModel : ModelBase
     // 使用复活次数
     public void UseRelive()
     {
-        int num = reliveCount - 1;
-        if (num < 0)
+        int remaining = reliveCount - 1;
+        if (remaining < 0)
         {
-            num = 0;
+            remaining = 0;
         }
-        reliveCount = num;
+        reliveCount = remaining;
         ReliveChangeHandle();
 
         SettleModel.Inst.reliveCount++;

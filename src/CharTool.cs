@@ -3,7 +3,7 @@ public static class CharTool
     public static void AddGold(int val, System.Action onPlayComplete = null)
     {
         CharModel.inst.AddGold(val);
-        WindowManager.Open(WindowId.REWARD_ANI, null, 1);
+        WindowManager.Open(WindowId.REWARD_ANI, null, RewardAni.STATE_COIN);
 
         RewardAni win = WindowManager.GetWindow(WindowId.REWARD_ANI) as RewardAni;
         win.onPlayComplete.Add(() =>
@@ -22,7 +22,7 @@ public static class CharTool
     public static void AddRelive(int val, System.Action onPlayComplete = null)
     {
         CharModel.inst.AddReliveCount(val);
-        WindowManager.Open(WindowId.REWARD_ANI, null, 0);
+        WindowManager.Open(WindowId.REWARD_ANI, null, RewardAni.STATE_RELIVE);
 
         RewardAni win = WindowManager.GetWindow(WindowId.REWARD_ANI) as RewardAni;
         win.onPlayComplete.Add(() =>

@@ -20,7 +20,7 @@ public static class CheckEvaluate
     }
     public static void CheckPassLevel()
     {
-        if (evaluateState == EvaluateState.NEVER_EVALUATE && DailyDataModel.inst.GetDailyPassLevelNum() >= 3)
+        if (evaluateState == EvaluateState.NEVER_EVALUATE && DailyDataModel.inst.GetDailyPassLevelNum() >= RmtDef.DAILY_PASS_LEVEL_SHOW_EVALUATE)
         {
             WindowManager.Open(WindowId.RATE_US);
         }

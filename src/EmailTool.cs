@@ -9,15 +9,15 @@ public static class EmailTool
 {
     public static void SendEmailCross(string email, string subject, string body)
     {
-        System.Func<string, string> ii = url =>
+        System.Func<string, string> escape = url =>
         {
             // EscapeURL turns spaces into '+', which mail apps show as a literal plus, so each
             // becomes %20: "bad jump" gives "bad%20jump".
             return WWW.EscapeURL(url).Replace("+", "%20");
         };
 
-        subject = ii(subject);
-        body = ii(body);
+        subject = escape(subject);
+        body = escape(body);
 
         Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
     }

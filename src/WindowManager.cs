@@ -310,10 +310,10 @@ public static class WindowManager
     /// </summary>
     public static void Close(Enum windowId, bool onlyHideWhenClose = false)
     {
-        List<string> windows = GetWindows(windowId);
-        foreach (var window in windows)
+        List<string> uuids = GetWindows(windowId);
+        foreach (var uuid in uuids)
         {
-            Close(window,onlyHideWhenClose);
+            Close(uuid,onlyHideWhenClose);
         }
     }
 
