@@ -264,8 +264,8 @@ public class GameUIWindow : WindowExtend
     {
         _huaBanTimer += Time.deltaTime;
 
-        float secondLeft = 4f - _huaBanTimer;
-        _gameUIFrame.barItemTimer.value = secondLeft / 4f * 100;
+        float secondLeft = Runner.HUABAN_SPEED_UP_SECOND - _huaBanTimer;
+        _gameUIFrame.barItemTimer.value = secondLeft / Runner.HUABAN_SPEED_UP_SECOND * 100;
 
         if (_gameUIFrame.barItemTimer.value <= 0)
         {
@@ -294,7 +294,7 @@ public class GameUIWindow : WindowExtend
     private void CountDownBuffer()
     {
         _gameUIFrame.countdown.fillAmount = 1;
-        DG.Tweening.Core.TweenerCore<float, float, DG.Tweening.Plugins.Options.FloatOptions> tween = DG.Tweening.DOTween.To(
+        DOTween.To(
             () => _gameUIFrame.countdown.fillAmount,
             x => _gameUIFrame.countdown.fillAmount = x,
             0,

@@ -48,7 +48,7 @@ public class IosShopADWindow : WindowExtend {
    
 
     public void OnViewAdClick() {
-        AdLabor.ShowVideoAd("scn_video_common",
+        AdLabor.ShowVideoAd(AdSceneName.SCN_VIDEO_COMMON,
             delegate(bool param) { 
                 if(param) {
                     // Blocking touches stops another video request until the timer fires once

@@ -145,7 +145,7 @@ public class Runner : MonoBehaviour
         InitSound();
         _afterJumpBuffer = false;
         //位置
-        Transform transStart = GameObject.FindWithTag("StartPos").transform;
+        Transform transStart = GameObject.FindWithTag(TagDefine.START_POS).transform;
         _startPos = transStart.position;
         SceneObjManager.startPos = transStart;
         SceneObjManager.runnerPos = this.transform;

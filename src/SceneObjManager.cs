@@ -39,7 +39,7 @@ public class SceneObjManager : MonoBehaviour
 		Message.AddListener (MsgType.HIT_MOVIE, OnHitMovie);
 		Message.AddListener (MsgType.DESTORY_ITEM, DestroyItem);
 		Message.AddListener (MsgType.HIT_RELIVE_POS, OnHitRelivePos);
-		Message.AddListener (MsgType.UPDATE_SOCCER_NUM, OnLevelEnter);
+		Message.AddListener (MsgType.UPDATE_SOCCER_NUM, OnUpdateSoccerNum);
 	}
 
 	void ReleaseControl ()
@@ -52,19 +52,19 @@ public class SceneObjManager : MonoBehaviour
 		Message.RemoveListener (MsgType.HIT_MOVIE, OnHitMovie);
 		Message.RemoveListener (MsgType.DESTORY_ITEM, DestroyItem);
 		Message.RemoveListener (MsgType.HIT_RELIVE_POS, OnHitRelivePos);
-		Message.RemoveListener (MsgType.UPDATE_SOCCER_NUM, OnLevelEnter);
+		Message.RemoveListener (MsgType.UPDATE_SOCCER_NUM, OnUpdateSoccerNum);
 	}
 
 
-	void OnLevelEnter (object obj)
+	void OnUpdateSoccerNum (object obj)
 	{
-		GameObject[] objs = GameObject.FindGameObjectsWithTag ("RewardItem");
+		GameObject[] objs = GameObject.FindGameObjectsWithTag (TagDefine.REWARD_ITEM);
 		SettleModel.Inst.stageTemplet.sphereNum = objs.Length;
 	}
 
 	void DestroyItem (object obj)
 	{
-		GameObject[] objs = GameObject.FindGameObjectsWithTag ("RewardItem");
+		GameObject[] objs = GameObject.FindGameObjectsWithTag (TagDefine.REWARD_ITEM);
 		List<RewardItemType> types = StageAchieveManager.inst.DestoryItemTypes ();
 		foreach (GameObject go in objs) {
 			for (int i = 0; i < types.Count; i++) {
@@ -73,7 +73,7 @@ public class SceneObjManager : MonoBehaviour
 				}
 			}
 		}
-		objs = GameObject.FindGameObjectsWithTag ("LockCube");
+		objs = GameObject.FindGameObjectsWithTag (TagDefine.LOCK_CUBE);
 
 		if (debugUnlockCube || (StageAchieveManager.inst.IsAchieveComplete (1) && StageAchieveManager.inst.IsAchieveComplete (2))) {
 			for (int i = 0; i < objs.Length; i++) {
@@ -94,7 +94,7 @@ public class SceneObjManager : MonoBehaviour
 	void ShowLightFx (Vector3 position)
 	{
 		position.x += 1.5f;
-		GameObject effect = Instantiate (AssetModel.inst.lightFxAsset) as GameObject;
+		GameObject effect = Instantiate (AssetModel.inst.lightFxAsset);
 		effect.transform.position = position;
 	}
 
@@ -108,7 +108,7 @@ public class SceneObjManager : MonoBehaviour
 
 	void ShowHuabanFx (Vector3 position)
 	{
-		GameObject effect = Instantiate (AssetModel.inst.huabanFx) as GameObject;
+		GameObject effect = Instantiate (AssetModel.inst.huabanFx);
 		effect.transform.position = position;
 		ShowLightFx (position);
 	}
@@ -135,14 +135,14 @@ public class SceneObjManager : MonoBehaviour
 
 	void ShowHitSoccerFX (Vector3 position)
 	{
-		GameObject effect = Instantiate (AssetModel.inst.hitSoccerFx) as GameObject;
+		GameObject effect = Instantiate (AssetModel.inst.hitSoccerFx);
 		effect.transform.position = position;
 	}
 
 
 	void ShowHitFlagFx (Vector3 position)
 	{
-		GameObject effect = Instantiate (AssetModel.inst.flagPickFx) as GameObject;
+		GameObject effect = Instantiate (AssetModel.inst.flagPickFx);
 		effect.transform.position = position;
 	}
 

@@ -140,11 +140,11 @@ public class SelectLevelWindow : WindowExtend
 		}
 
 		_apexIndex4Set = indexShow;
-		int childIndex = _framSelectLevel.levelListHolder.lstLevel.ChildIndexToItemIndex(_apexIndex4Set);
+		int itemIndex = _framSelectLevel.levelListHolder.lstLevel.ChildIndexToItemIndex(_apexIndex4Set);
 		// 第一个焦点，开始&每次切关，播放声音
-		if (_currShowItemIndex != childIndex)
+		if (_currShowItemIndex != itemIndex)
 		{
-			_currShowItemIndex = childIndex;
+			_currShowItemIndex = itemIndex;
 			if(_assetModel.acStageSwitch != null)
 			{
 				Stage.inst.PlayOneShotSound(_assetModel.acStageSwitch, UIConfig.buttonSoundVolumeScale);

@@ -2,7 +2,8 @@
  * Singleton that decides whether the seven-day sign-in reward can be claimed today and grants the
  * reward for the current day number. Both methods read CharModel, where sevenRewardLastDay is a
  * day of the year and sevenRewardCnt is the reward number. GetReward gives gold on days 1, 3 and
- * 5, revives on days 2, 4 and 6, and two players on day 7. It does not change either counter.
+ * 5, revives on days 2, 4 and 6, and the sign-in runner (PLAYER_ID.CHICKEN) on day 7. It does
+ * not change either counter.
  */
 using System;
 
@@ -71,7 +72,7 @@ public sealed class SevenRewardTool {
                 CharTool.AddRelive(GameDefine.sevenReward6);
                 break;
             case 7:
-                CharModel.inst.AddPlayer(2);
+                CharModel.inst.AddPlayer((int)PLAYER_ID.CHICKEN);
                 break;
         }
     }

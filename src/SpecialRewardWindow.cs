@@ -47,7 +47,7 @@ public class SpecialRewardWindow : WindowExtend
         GameObject cachedAsset = AssetModel.inst.GetPlayerGO(playerTemplet.id);
         if(cachedAsset == null)
         {
-            AssetManager.LoadResource<GameObject>("Prefabs/Player/"+playerTemplet.prefabName,(GameObject asset)=>{
+            AssetManager.LoadResource<GameObject>(GamePath.PLAYER_PREFAB+playerTemplet.prefabName,(GameObject asset)=>{
                 
                 GGraph graph = _frameSpecialReward.roleHolder;
                 AssetModel.inst.CachePlayerGO(playerTemplet.id,asset);
@@ -58,7 +58,7 @@ public class SpecialRewardWindow : WindowExtend
                 _playerGO = Object.Instantiate<GameObject>(asset);
                 _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
                 _playerGO.transform.Rotate(new Vector3(0,1,0),90);
-                LobbyPlayer player = _playerGO.AddComponent<LobbyPlayer>(); 
+                _playerGO.AddComponent<LobbyPlayer>();
                 _wrapper = new GoWrapper(_playerGO);
                 graph.SetNativeObject(_wrapper);
             },true);
@@ -68,7 +68,7 @@ public class SpecialRewardWindow : WindowExtend
             _playerGO = Object.Instantiate<GameObject>(cachedAsset);
             _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
             _playerGO.transform.Rotate(new Vector3(0,1,0),90);
-            LobbyPlayer player = _playerGO.AddComponent<LobbyPlayer>();
+            _playerGO.AddComponent<LobbyPlayer>();
             _wrapper = new GoWrapper(_playerGO);
             _frameSpecialReward.roleHolder.SetNativeObject(_wrapper);
         }

@@ -140,7 +140,7 @@ namespace UI.Chameleon
         private void OnWatchClick(EventContext context)
         {
             Message.Send(MsgType.WATCH_VIEDO_TO_GET_RELIVE);
-            AdLabor.ShowVideoAd("scn_video_common", OnVideoCmp);
+            AdLabor.ShowVideoAd(AdSceneName.SCN_VIDEO_COMMON, OnVideoCmp);
         }
 
         private void OnVideoCmp(bool rwd)

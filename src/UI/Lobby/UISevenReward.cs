@@ -101,7 +101,7 @@ namespace UI.Lobby
             
             if(cachedAsset == null)
             {
-                AssetManager.LoadResource<GameObject>("Prefabs/Player/"+playerTemplet.prefabName,(GameObject asset)=>{
+                AssetManager.LoadResource<GameObject>(GamePath.PLAYER_PREFAB+playerTemplet.prefabName,(GameObject asset)=>{
                     
                     GGraph graph = _lstRewardBtn[6].roleHolder;
                     AssetModel.inst.CachePlayerGO(playerTemplet.id,asset);
@@ -112,7 +112,7 @@ namespace UI.Lobby
                     _playerGO = UnityEngine.Object.Instantiate<GameObject>(asset);
                     _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
                     _playerGO.transform.Rotate(new Vector3(0,1,0),90);
-                    LobbyPlayer player = _playerGO.AddComponent<LobbyPlayer>(); 
+                    _playerGO.AddComponent<LobbyPlayer>();
                     _wrapper = new GoWrapper(_playerGO);
                     graph.SetNativeObject(_wrapper);
                 },true);
@@ -122,7 +122,7 @@ namespace UI.Lobby
                 _playerGO = UnityEngine.Object.Instantiate<GameObject>(cachedAsset);
                 _playerGO.transform.localScale = new Vector3(_playerGoScale,_playerGoScale,_playerGoScale);
                 _playerGO.transform.Rotate(new Vector3(0,1,0),90);
-                LobbyPlayer player = _playerGO.AddComponent<LobbyPlayer>();
+                _playerGO.AddComponent<LobbyPlayer>();
                 _wrapper = new GoWrapper(_playerGO);
                 _lstRewardBtn[6].roleHolder.SetNativeObject(_wrapper);
             }
