@@ -42,13 +42,13 @@ public static class WinTool
         isRegiste = true;
 
         // 游戏界面
-        InitWindowPackage(typeof(UI.Chameleon.ChameleonBinder), "Chameleon", new List<Window>
+        InitWindowPackage(typeof(UI.Chameleon.ChameleonBinder), UIPackageName.CHAMELEON, new List<Window>
         {
             new Window(WindowId.GAME_FRAME, typeof(UI.Chameleon.UIGameUIFrame), typeof(GameUIWindow))
         });
 
         // Common
-        InitWindowPackage(typeof(UI.Common.CommonBinder), "Common", new List<Window>()
+        InitWindowPackage(typeof(UI.Common.CommonBinder), UIPackageName.COMMON, new List<Window>()
         {
             new Window(WindowId.ASK, typeof(UI.Common.UIAskWindow), typeof(AskWindow)),
             new Window(WindowId.CONFIRM, typeof(UI.Common.UIConfirmWindow), typeof(ConfirmWindow)),
@@ -58,7 +58,7 @@ public static class WinTool
         });
 
         // Lobby
-        InitWindowPackage(typeof(UI.Lobby.LobbyBinder), "Lobby", new List<Window>
+        InitWindowPackage(typeof(UI.Lobby.LobbyBinder), UIPackageName.LOBBY, new List<Window>
         {
             new Window(WindowId.SELECT_LEVEL, typeof(UI.Lobby.UISelectLevel), typeof(SelectLevelWindow)),
             new Window(WindowId.PAUSE_MENU, typeof(UI.Lobby.UIPauseMenu), typeof(PauseWindow)),
