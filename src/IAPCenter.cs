@@ -57,13 +57,13 @@ public class IAPCenter
                 || productId == IAPProduceId.GOLD_10000) {
                 SetIsNoAd(true);
             } else if (productId == IAPProduceId.CHARACTER_PACKAGE) {
-                CharModel.inst.AddPlayer((int)PLAYER_ID.MACAW);
-                CharModel.inst.AddPlayer((int)PLAYER_ID.HULKING);
-                CharModel.inst.AddPlayer((int)PLAYER_ID.LITTLE_WITCH);
+                CharModel.inst.AddPlayer(3);
+                CharModel.inst.AddPlayer(4);
+                CharModel.inst.AddPlayer(5);
             } else if (productId == IAPProduceId.CHARACTER_MACAW) {
-                CharModel.inst.AddPlayer((int)PLAYER_ID.MACAW);
+                CharModel.inst.AddPlayer(3);
             } else if (productId == IAPProduceId.CHARACTER_LITTLE_WITCH) {
-                CharModel.inst.AddPlayer((int)PLAYER_ID.LITTLE_WITCH);
+                CharModel.inst.AddPlayer(5);
             }
         }
         SetHasIAP(true);
