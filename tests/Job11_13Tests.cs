@@ -113,6 +113,7 @@ public class Job11_13Tests
         Play.FreshStage();
         Play.Do("click btnPause");
         Assert.Equal((int)AchieveState.LOCK, Play.Shown<UIPauseMenu>().comAchive3.cState.selectedIndex);
+        Play.Do("click btnHome");
     }
 
     [Fact]
