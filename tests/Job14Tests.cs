@@ -34,7 +34,7 @@ public class Job14Tests
         // earns the colour goal, paid alone
         Play.Do("wait 0.5", "click btnRestart");
         Assert.Null(EngineHost.Find("RewardItem"));
-        Play.Do("hit EndSign");
+        Play.Do("hit EndSign", "wait 0.5");
         Assert.True(Record(t).achieve3Complete);
         Assert.Equal(points + 3, StageModel.inst.achievePoint);
         Assert.Equal(GameDefine.achieve3_Coins, SettleModel.Inst.GetCoinReward());
